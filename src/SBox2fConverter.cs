@@ -1,0 +1,94 @@
+using System;
+using System.Text;
+using System.ComponentModel;
+using System.Globalization;
+
+
+
+namespace Valnelio.Vector
+{
+	/// <summary>
+	/// Converts an SBox2f to and from text with four numbers: min X, min Y, max X, max Y.
+	/// </summary>
+	public class SBox2fConverter : ExpandableObjectConverter
+	{
+
+		public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType)
+		{
+			if (sourceType == typeof(string))
+			{
+				return true;
+			}
+			return base.CanConvertFrom(context, sourceType);
+		}
+
+		public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value)
+		{
+			string vString;
+			if ((vString = value as string) != null)
+			{
+				try
+				{
+					// 解析文字串	
+					string[] strArray1 = vString.Split(',');
+					// With fewer than four parts the text goes to the base converter. Extra parts
+					// are ignored.
+					if (strArray1.Length >= 4)
+					{
+						SBox2f box = new SBox2f();
+						float floatValue;
+
+						// NumberStyles.None accepts plain digits only. A sign or decimal point
+						// makes the parse fail, and the component becomes 0.
+						floatValue = 0f;
+						float.TryParse(strArray1[0].Trim(), NumberStyles.None, culture, out floatValue);
+						box.MinX = floatValue;
+
+						floatValue = 0f;
+						float.TryParse(strArray1[1].Trim(), NumberStyles.None, culture, out floatValue);
+						box.MinY = floatValue;
+
+						floatValue = 0f;
+						float.TryParse(strArray1[2].Trim(), NumberStyles.None, culture, out floatValue);
+						box.MaxX = floatValue;
+
+						floatValue = 0f;
+						float.TryParse(strArray1[3].Trim(), NumberStyles.None, culture, out floatValue);
+						box.MaxY = floatValue;
+
+						return box;
+					}
+				}
+				catch
+				{
+					// Any exception in parsing is reported as an ArgumentException.
+					throw new ArgumentException(string.Format(culture, "Can not convert '{0}' type Person", new object[] { (string)value }));
+				}
+			}
+			return base.ConvertFrom(context, culture, value);
+		}
+
+		public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, Type destinationType)
+		{
+			if (destinationType == typeof(string) && value != null && value is SBox2f)
+			{
+				SBox2f box = (SBox2f)value;
+
+				StringBuilder sb = new StringBuilder();
+
+				// The output uses the culture argument and no spaces, in the same order the parser
+				// reads.
+				sb.Append(box.MinX.ToString(culture));
+				sb.Append(",");
+				sb.Append(box.MinY.ToString(culture));
+				sb.Append(",");
+				sb.Append(box.MaxX.ToString(culture));
+				sb.Append(",");
+				sb.Append(box.MaxY.ToString(culture));
+
+				return sb.ToString();
+			}
+			return base.ConvertTo(context, culture, value, destinationType);
+		}
+	}
+}

@@ -1,0 +1,92 @@
+using System;
+using System.ComponentModel;
+using System.Globalization;
+
+namespace Valnelio.Vector
+{
+	/// <summary>
+	/// Implements the SBox3dConverter
+	/// </summary>
+	public class SBox3dConverter : ExpandableObjectConverter
+	{
+		public override bool CanConvertFrom (ITypeDescriptorContext context, Type sourceType)
+		{
+			if (sourceType == typeof(string))
+			{
+				return true;
+			}
+			return base.CanConvertFrom(context, sourceType);
+		}
+
+		public override object ConvertFrom (ITypeDescriptorContext context, CultureInfo culture, object value)
+		{
+			string v = value as string;
+			if (v != null)
+			{
+				try
+				{
+					string[] vs = v.Split(new char[] { ',' });
+					// At least six comma-separated parts are needed, in the order min X, Y, Z then
+					// max X, Y, Z; extras are ignored. With fewer parts the call falls through to
+					// the base converter.
+					if (vs.Length >= 6)
+					{
+						SBox3d p = new SBox3d();
+						double minx = 0;
+						// A part that fails to parse leaves 0 for that bound instead of raising an
+						// error.
+						double.TryParse(vs[0].Trim(),NumberStyles.Float,culture,out minx);
+						p.MinX = minx;
+						double miny = 0;
+						double.TryParse(vs[1].Trim(),NumberStyles.Float,culture,out miny);
+						p.MinY = miny;
+						double minz = 0;
+						double.TryParse(vs[2].Trim(),NumberStyles.Float,culture,out minz);
+						p.MinZ = minz;
+						double maxx = 0;
+						double.TryParse(vs[3].Trim(),NumberStyles.Float,culture,out maxx);
+						p.MaxX = maxx;
+						double maxy = 0;
+						double.TryParse(vs[4].Trim(),NumberStyles.Float,culture,out maxy);
+						p.MaxY = maxy;
+						double maxz = 0;
+						double.TryParse(vs[5].Trim(),NumberStyles.Float,culture,out maxz);
+						p.MaxZ = maxz;
+						return p;
+					}
+				}
+				catch
+				{
+					throw new ArgumentException(string.Format(culture, "Can not convert '{0}' type Person", new object[]
+                    {
+                        v
+                    }));
+				}
+			}
+			return base.ConvertFrom(context, culture, value);
+		}
+
+		public override object ConvertTo (ITypeDescriptorContext context, CultureInfo culture, object value, Type destinationType)
+		{
+			if (destinationType == typeof(string) && value != null && value is SBox3d)
+			{
+				SBox3d box = (SBox3d)value;
+				System.Text.StringBuilder b = new System.Text.StringBuilder();
+				// Writes the six bounds in the same order and culture that ConvertFrom reads.
+				b.Append(box.MinX.ToString(culture));
+				b.Append(",");
+				b.Append(box.MinY.ToString(culture));
+				b.Append(",");
+				b.Append(box.MinZ.ToString(culture));
+				b.Append(",");
+				b.Append(box.MaxX.ToString(culture));
+				b.Append(",");
+				b.Append(box.MaxY.ToString(culture));
+				b.Append(",");
+				b.Append(box.MaxZ.ToString(culture));
+				return b.ToString();
+			}
+			return base.ConvertTo(context, culture, value, destinationType);
+		}
+	}
+}

@@ -1,0 +1,75 @@
+using System;
+using System.ComponentModel;
+using System.Globalization;
+
+namespace Valnelio.Vector
+{
+	/// <summary>
+	/// Converts an SVec2d to and from text with two numbers: X, then Y.
+	/// </summary>
+	public class SVec2dConverter : ExpandableObjectConverter
+	{
+
+		public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType)
+		{
+			if (sourceType == typeof(string))
+			{
+				return true;
+			}
+			return base.CanConvertFrom(context, sourceType);
+		}
+
+		public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value)
+		{
+			string vString;
+			if ((vString = value as string) != null)
+			{
+				try
+				{
+					// 解析文字串	
+					string[] strArray1 = vString.Split(',');
+					// With fewer than two parts the text goes to the base converter. Extra parts
+					// are ignored.
+					if (strArray1.Length >= 2)
+					{
+						SVec2d vec = new SVec2d();
+						double doubelValue;
+
+						// NumberStyles.None accepts only digits. A sign or decimal point makes the
+						// parse fail, and the component is left at 0.
+						doubelValue = 0;
+						double.TryParse(strArray1[0].Trim(), NumberStyles.None, culture, out doubelValue);
+						vec.X = doubelValue;
+
+						doubelValue = 0;
+						double.TryParse(strArray1[1].Trim(), NumberStyles.None, culture, out doubelValue);
+						vec.Y = doubelValue;
+
+						return vec;
+					}
+				}
+				catch
+				{
+					throw new ArgumentException(string.Format(culture, "Can not convert '{0}' type Person", new object[] { (string)value }));
+				}
+			}
+			return base.ConvertFrom(context, culture, value);
+		}
+
+		public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, Type destinationType)
+		{
+			if (destinationType == typeof(string) && value != null && value is SVec2d)
+			{
+				SVec2d vec = (SVec2d)value;
+
+				double d = vec.X;
+
+				// Written with the culture argument and no spaces, in X,Y order.
+				return d.ToString(culture) + "," + vec.Y.ToString(culture);
+
+			}
+			return base.ConvertTo(context, culture, value, destinationType);
+		}
+
+	}
+}
