@@ -69,7 +69,7 @@ namespace Valnelio.Vector
 
         /// <summary>
         /// Builds the whole subtree below this node, stopping at level 0 or where a half would
-        /// start past dim minus border. IsBaseNode is never changed here.
+        /// start past dim minus border. A node that gets a child is no longer a base node.
         /// </summary>
         internal void CreateChild(int tile, int border, SVec3i32 dim)
         {
@@ -110,6 +110,7 @@ namespace Valnelio.Vector
                         // The slot index follows the z,y,x bit table on the indexer: z*4 + y*2 +
                         // x.
                         this[z * 4 + y * 2 + x] = oNode;
+                        _IsBaseNode = false;
                         
                         //recursive create
                         oNode.CreateChild(tile, border, dim);

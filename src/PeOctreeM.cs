@@ -201,9 +201,9 @@ namespace Valnelio.Vector
         {
             _Pimpl.InitClass();
             this._TitleNumPerDimensionZeroLevel = new SVec3i32();
-            this._TitleNumPerDimensionZeroLevel.X = PeOctreeM.getTitleNumPerLevel(_Pimpl.m_dimension[0], _Pimpl.m_tileSize[0], _Pimpl.m_borderWidth, 0);
-            this._TitleNumPerDimensionZeroLevel.Y = PeOctreeM.getTitleNumPerLevel(_Pimpl.m_dimension[1], _Pimpl.m_tileSize[1], _Pimpl.m_borderWidth, 0);
-            this._TitleNumPerDimensionZeroLevel.Z = PeOctreeM.getTitleNumPerLevel(_Pimpl.m_dimension[2], _Pimpl.m_tileSize[2], _Pimpl.m_borderWidth, 0);
+            this._TitleNumPerDimensionZeroLevel.X = PeOctreeM.GetTileNumPerLevel(_Pimpl.m_dimension[0], _Pimpl.MaxTileSize, _Pimpl.m_borderWidth, 0);
+            this._TitleNumPerDimensionZeroLevel.Y = PeOctreeM.GetTileNumPerLevel(_Pimpl.m_dimension[1], _Pimpl.MaxTileSize, _Pimpl.m_borderWidth, 0);
+            this._TitleNumPerDimensionZeroLevel.Z = PeOctreeM.GetTileNumPerLevel(_Pimpl.m_dimension[2], _Pimpl.MaxTileSize, _Pimpl.m_borderWidth, 0);
         }
 
         public SVec3i32 TitleNumPerDimensionZeroLevel
@@ -368,9 +368,9 @@ namespace Valnelio.Vector
             int num = (int)Math.Pow(2.0, octreeCurrLevel);
             int borderWidth = _Pimpl.m_borderWidth * num;
             SVec3i32 stepLength = new SVec3i32();
-            stepLength[0] = _Pimpl.m_tileSize[0] * num;
-            stepLength[1] = _Pimpl.m_tileSize[1] * num;
-            stepLength[2] = _Pimpl.m_tileSize[2] * num;
+            stepLength[0] = _Pimpl.MaxTileSize * num;
+            stepLength[1] = _Pimpl.MaxTileSize * num;
+            stepLength[2] = _Pimpl.MaxTileSize * num;
             switch (faceT)
             {
                 case FACE.LEFT_FACE:
@@ -488,6 +488,7 @@ namespace Valnelio.Vector
                 // Ids are handed out from the top level down. Each level's first id is the
                 // previous level's first id plus that level's count.
                 fileID[this.m_octreeLevel] = 0;
+                this.m_octreeNodeNum = 0;
                 for (int index1 = this.m_octreeLevel - 1; index1 >= 0; --index1)
                 {
                     fileID[index1] = fileID[index1 + 1] + this.m_nodeNumPerLevel[index1 + 1];

@@ -70,6 +70,7 @@ namespace Valnelio.Vector
                 // File ids start at the top level. Level L starts after all nodes of every level
                 // above it, so the root gets id 0 and level 0 comes last.
                 fileId[m_octreeLevel] = 0;
+                m_octreeNodeNum = 0;
                 for (int currLevel = m_octreeLevel - 1; currLevel >= 0; currLevel--)
                 {
                     fileId[currLevel] = fileId[currLevel + 1] + m_nodeNumPerLevel[currLevel + 1];
@@ -151,9 +152,9 @@ namespace Valnelio.Vector
             {
                 if (parentPtr != null)
                 {
-                    // Eight child slots are scanned. Null slots are skipped, so a node with fewer
+                    // The four child slots are scanned. Null slots are skipped, so a node with fewer
                     // children is handled the same way.
-                    for (int i = 0; i < 8; ++i)
+                    for (int i = 0; i < 4; ++i)
                     {
                         if (parentPtr[i] != null)
                         {
@@ -335,8 +336,8 @@ namespace Valnelio.Vector
 
             //计算每一层的瓦片的tile数目
             _TitleNumPerDimensionZeroLevel = new SVec2i32();
-            _TitleNumPerDimensionZeroLevel.X = getTitleNumPerLevel(_Pimpl.m_dimension[0], _Pimpl.m_tileSize[0], _Pimpl.m_borderWidth, 0);
-            _TitleNumPerDimensionZeroLevel.Y = getTitleNumPerLevel(_Pimpl.m_dimension[1], _Pimpl.m_tileSize[1], _Pimpl.m_borderWidth, 0);
+            _TitleNumPerDimensionZeroLevel.X = GetTileNumPerLevel(_Pimpl.m_dimension[0], _Pimpl.MaxTileSize, _Pimpl.m_borderWidth, 0);
+            _TitleNumPerDimensionZeroLevel.Y = GetTileNumPerLevel(_Pimpl.m_dimension[1], _Pimpl.MaxTileSize, _Pimpl.m_borderWidth, 0);
         }
         // three accessors
         private SVec2i32 _TitleNumPerDimensionZeroLevel;
@@ -508,8 +509,8 @@ namespace Valnelio.Vector
             int withBorderPyramid = _Pimpl.m_borderWidth * trueValuePyramid;
             SVec3i32 boundingWithoutBorder;
             boundingWithoutBorder = new SVec3i32();
-            boundingWithoutBorder[0] = _Pimpl.m_tileSize[0] * trueValuePyramid;
-            boundingWithoutBorder[1] = _Pimpl.m_tileSize[1] * trueValuePyramid;
+            boundingWithoutBorder[0] = _Pimpl.MaxTileSize * trueValuePyramid;
+            boundingWithoutBorder[1] = _Pimpl.MaxTileSize * trueValuePyramid;
 
             switch (faceT)
             {
@@ -564,7 +565,7 @@ namespace Valnelio.Vector
             }
 
             List<QuadTreeValue> itemAll = GetItemByLevel(level);
-            int titleNums = GetTileNumPerLevel(_Pimpl.m_dimension.Y,_Pimpl.m_tileSize.Y,_Pimpl.m_borderWidth,level);
+            int titleNums = GetTileNumPerLevel(_Pimpl.m_dimension.Y,_Pimpl.MaxTileSize,_Pimpl.m_borderWidth,level);
             // get colume
             itemList.Clear();
             QuadTreeValue q = null;
@@ -590,8 +591,8 @@ namespace Valnelio.Vector
             {
                 // Each row's Y range is rebuilt from the same formulas used to lay out tiles. Only
                 // tiles whose box matches exactly are collected, in row order.
-                tilePos.MinY = GetPosStart(_Pimpl.m_tileSize.Y, level, _Pimpl.m_borderWidth, i);
-                tilePos.MaxY = GetPosEnd(_Pimpl.m_tileSize.Y, level, _Pimpl.m_borderWidth, i);
+                tilePos.MinY = GetPosStart(_Pimpl.MaxTileSize, level, _Pimpl.m_borderWidth, i);
+                tilePos.MaxY = GetPosEnd(_Pimpl.MaxTileSize, level, _Pimpl.m_borderWidth, i);
                 foreach (var item in itemAll)
                 {
                     if (item.TilePos == tilePos)
@@ -615,7 +616,7 @@ namespace Valnelio.Vector
                 return false;
             }
             List<QuadTreeValue> itemAll = GetItemByLevel(level);
-            int titleNums = GetTileNumPerLevel(_Pimpl.m_dimension.X, _Pimpl.m_tileSize.X, _Pimpl.m_borderWidth, level);
+            int titleNums = GetTileNumPerLevel(_Pimpl.m_dimension.X, _Pimpl.MaxTileSize, _Pimpl.m_borderWidth, level);
             // get colume
             itemList.Clear();
             QuadTreeValue q = null;
@@ -641,8 +642,8 @@ namespace Valnelio.Vector
             {
                 // Each column's X range is rebuilt in turn. Tiles that match exactly are appended
                 // from left to right.
-                tilePos.MinX = GetPosStart(_Pimpl.m_tileSize.X, level, _Pimpl.m_borderWidth, i);
-                tilePos.MaxX = GetPosEnd(_Pimpl.m_tileSize.X, level, _Pimpl.m_borderWidth, i);
+                tilePos.MinX = GetPosStart(_Pimpl.MaxTileSize, level, _Pimpl.m_borderWidth, i);
+                tilePos.MaxX = GetPosEnd(_Pimpl.MaxTileSize, level, _Pimpl.m_borderWidth, i);
                 foreach (var item in itemAll)
                 {
                     if (item.TilePos == tilePos)

@@ -46,8 +46,9 @@ namespace Valnelio.Vector
         }
 
         /// <summary>
-        /// Recursively splits down to level 0. Children whose start lies at or beyond dim are not
-        /// created, so edge tiles can have fewer than four children and those slots stay null.
+        /// Recursively splits down to level 0. Children whose start lies at or beyond dim minus
+        /// border are not created, so edge tiles can have fewer than four children and those slots
+        /// stay null.
         /// </summary>
         internal void CreateChild(int tile, int border, SVec2i32 dim)
         {
@@ -65,7 +66,7 @@ namespace Valnelio.Vector
             for (int i = 0; i < 2; i++)
             {
                 strat.Y = PeQuadTreeM.GetPosStart(tile, childLod, border, i);
-                if (strat.Y + basePos.Y >= dim.Y)
+                if (strat.Y + basePos.Y >= dim.Y - border)
                 {
                     // Returning rather than breaking is fine here: if the first row starts past
                     // the edge, the second row lies further out too.
@@ -75,7 +76,7 @@ namespace Valnelio.Vector
                 for (int j = 0; j < 2; j++)
                 {
                     strat.X = PeQuadTreeM.GetPosStart(tile, childLod, border, j);
-                    if (strat.X + basePos.X >= dim.X)
+                    if (strat.X + basePos.X >= dim.X - border)
                     {
                         // Break skips only this row's second column; the next row is still tried.
                         break;
@@ -88,6 +89,7 @@ namespace Valnelio.Vector
                                                                               0));
                     childNode.Parent = this;
                     this[i * 2 + j] = childNode;
+                    _IsBaseNode = false;
 
                     childNode.CreateChild(tile, border, dim);
                 }
