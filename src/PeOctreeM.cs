@@ -133,7 +133,7 @@ namespace Valnelio.Vector
 
         /// <summary>
         /// A second tile count that uses tileL*2^level as the step and tiles sharing one sample
-        /// when a border exists. It is used only for the level-0 count per axis.
+        /// when a border exists. The tree itself counts its tiles with GetTileNumPerLevel.
         /// </summary>
         public static int getTitleNumPerLevel(int dimL, int tileL, int borderWidth, int level)
         {
