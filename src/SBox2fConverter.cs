@@ -38,22 +38,21 @@ namespace Valnelio.Vector
 						SBox2f box = new SBox2f();
 						float floatValue;
 
-						// NumberStyles.None accepts plain digits only. A sign or decimal point
-						// makes the parse fail, and the component becomes 0.
+						// A field that fails to parse leaves the component at 0.
 						floatValue = 0f;
-						float.TryParse(strArray1[0].Trim(), NumberStyles.None, culture, out floatValue);
+						float.TryParse(strArray1[0].Trim(), NumberStyles.Float, culture, out floatValue);
 						box.MinX = floatValue;
 
 						floatValue = 0f;
-						float.TryParse(strArray1[1].Trim(), NumberStyles.None, culture, out floatValue);
+						float.TryParse(strArray1[1].Trim(), NumberStyles.Float, culture, out floatValue);
 						box.MinY = floatValue;
 
 						floatValue = 0f;
-						float.TryParse(strArray1[2].Trim(), NumberStyles.None, culture, out floatValue);
+						float.TryParse(strArray1[2].Trim(), NumberStyles.Float, culture, out floatValue);
 						box.MaxX = floatValue;
 
 						floatValue = 0f;
-						float.TryParse(strArray1[3].Trim(), NumberStyles.None, culture, out floatValue);
+						float.TryParse(strArray1[3].Trim(), NumberStyles.Float, culture, out floatValue);
 						box.MaxY = floatValue;
 
 						return box;

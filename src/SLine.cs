@@ -162,10 +162,9 @@ namespace Valnelio.Vector
                 var line = (SLineF)value;
                 var p0 = line.Position;
                 // Writes the origin and a point 10 units along the direction. This pairs with
-                // ConvertFrom, which rebuilds the same line from these six numbers. The values are
-                // formatted with the current culture, not the culture argument.
+                // ConvertFrom, which rebuilds the same line from these six numbers.
                 var p1 = line.Position + line.Direction * 10;
-                return string.Format("{0}, {1}, {2}, {3}, {4}, {5}", p0.X, p0.Y, p0.Z, p1.X, p1.Y, p1.Z);
+                return string.Format(culture, "{0}, {1}, {2}, {3}, {4}, {5}", p0.X, p0.Y, p0.Z, p1.X, p1.Y, p1.Z);
             }
             return base.ConvertTo(context, culture, value, destinationType);
         }

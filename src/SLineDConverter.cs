@@ -38,30 +38,29 @@ namespace Valnelio.Vector
 						SVec3d direction = new SVec3d();
 						double doubleValue;
 
-						// NumberStyles.None accepts digits only. A sign, decimal point or exponent
-						// makes TryParse fail, and a failed TryParse leaves the component at 0.
+						// A failed TryParse leaves the component at 0.
 						doubleValue = 0;
-						double.TryParse(strArray1[0].Trim(), NumberStyles.None, culture, out doubleValue);
+						double.TryParse(strArray1[0].Trim(), NumberStyles.Float, culture, out doubleValue);
 						position.X = doubleValue;
 
 						doubleValue = 0;
-						double.TryParse(strArray1[1].Trim(), NumberStyles.None, culture, out doubleValue);
+						double.TryParse(strArray1[1].Trim(), NumberStyles.Float, culture, out doubleValue);
 						position.Y = doubleValue;
 
 						doubleValue = 0;
-						double.TryParse(strArray1[2].Trim(), NumberStyles.None, culture, out doubleValue);
+						double.TryParse(strArray1[2].Trim(), NumberStyles.Float, culture, out doubleValue);
 						position.Z = doubleValue;
 
 						doubleValue = 0;
-						double.TryParse(strArray1[3].Trim(), NumberStyles.None, culture, out doubleValue);
+						double.TryParse(strArray1[3].Trim(), NumberStyles.Float, culture, out doubleValue);
 						direction.X = doubleValue;
 
 						doubleValue = 0;
-						double.TryParse(strArray1[4].Trim(), NumberStyles.None, culture, out doubleValue);
+						double.TryParse(strArray1[4].Trim(), NumberStyles.Float, culture, out doubleValue);
 						direction.Y = doubleValue;
 
 						doubleValue = 0;
-						double.TryParse(strArray1[5].Trim(), NumberStyles.None, culture, out doubleValue);
+						double.TryParse(strArray1[5].Trim(), NumberStyles.Float, culture, out doubleValue);
 						direction.Z = doubleValue;
 
 						// The last three parts are taken as the direction.
@@ -91,8 +90,7 @@ namespace Valnelio.Vector
 				// as 1,10,0.
 				SVec3d v2 = l.Position + l.Direction*10;
 
-				// Numbers are formatted with the current culture, not with the culture argument.
-				return string.Format("{0}, {1}, {2}, {3}, {4}, {5}",
+				return string.Format(culture, "{0}, {1}, {2}, {3}, {4}, {5}",
 				v1.X, v1.Y, v1.Z, v2.X, v2.Y, v2.Z);
 
 			}

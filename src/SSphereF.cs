@@ -175,9 +175,7 @@ namespace Valnelio.Vector
 
                 SVec3f center = val.Center;
                 float radius = val.Radius;
-                // Uses the current culture rather than the culture parameter, unlike the other
-                // converters here.
-                return string.Format("{0}, {1}, {2}, {3}", center.X, center.Y, center.Z, radius);
+                return string.Format(culture, "{0}, {1}, {2}, {3}", center.X, center.Y, center.Z, radius);
             }
 
             return base.ConvertTo(context, culture, value, destinationType);

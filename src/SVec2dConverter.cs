@@ -35,14 +35,13 @@ namespace Valnelio.Vector
 						SVec2d vec = new SVec2d();
 						double doubelValue;
 
-						// NumberStyles.None accepts only digits. A sign or decimal point makes the
-						// parse fail, and the component is left at 0.
+						// A field that fails to parse leaves the component at 0.
 						doubelValue = 0;
-						double.TryParse(strArray1[0].Trim(), NumberStyles.None, culture, out doubelValue);
+						double.TryParse(strArray1[0].Trim(), NumberStyles.Float, culture, out doubelValue);
 						vec.X = doubelValue;
 
 						doubelValue = 0;
-						double.TryParse(strArray1[1].Trim(), NumberStyles.None, culture, out doubelValue);
+						double.TryParse(strArray1[1].Trim(), NumberStyles.Float, culture, out doubelValue);
 						vec.Y = doubelValue;
 
 						return vec;

@@ -19,11 +19,10 @@ namespace Valnelio.Vector {
                     if (v.Length >= 2) {
                         SVec2i32 vv = new SVec2i32();
                         Int32 x = 0;
-                        // NumberStyles.None rejects signs and surrounding whitespace, so "-5"
-                        // parses to 0. A failed parse leaves 0 instead of raising an error.
-                        Int32.TryParse(v[0].Trim(), NumberStyles.None, culture, out x);
+                        // A failed parse leaves 0 instead of raising an error.
+                        Int32.TryParse(v[0].Trim(), NumberStyles.Integer, culture, out x);
                         Int32 y = 0;
-                        Int32.TryParse(v[1].Trim(), NumberStyles.None, culture, out y);
+                        Int32.TryParse(v[1].Trim(), NumberStyles.Integer, culture, out y);
                         vv.X = x;
                         vv.Y = y;
                         return vv;

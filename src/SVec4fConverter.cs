@@ -36,22 +36,21 @@ namespace Valnelio.Vector
 						SVec4f vec = new SVec4f();
 						float floatValue;
 
-						// NumberStyles.None accepts digits only. A minus sign or decimal point
-						// makes the parse fail, and the component is set to 0.
+						// A field that fails to parse sets the component to 0.
 						floatValue = 0f;
-						float.TryParse(strArray1[0].Trim(), NumberStyles.None, culture, out floatValue);
+						float.TryParse(strArray1[0].Trim(), NumberStyles.Float, culture, out floatValue);
 						vec.X = floatValue;
 
 						floatValue = 0f;
-						float.TryParse(strArray1[1].Trim(), NumberStyles.None, culture, out floatValue);
+						float.TryParse(strArray1[1].Trim(), NumberStyles.Float, culture, out floatValue);
 						vec.Y = floatValue;
 
 						floatValue = 0f;
-						float.TryParse(strArray1[2].Trim(), NumberStyles.None, culture, out floatValue);
+						float.TryParse(strArray1[2].Trim(), NumberStyles.Float, culture, out floatValue);
 						vec.Z = floatValue;
 
 						floatValue = 0f;
-						float.TryParse(strArray1[3].Trim(), NumberStyles.None, culture, out floatValue);
+						float.TryParse(strArray1[3].Trim(), NumberStyles.Float, culture, out floatValue);
 						vec.W = floatValue;
 
 						return vec;
