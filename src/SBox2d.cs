@@ -286,22 +286,21 @@ namespace Valnelio.Vector
             SVec3d lp0 = new SVec3d(p1.X, p1.Y, 0); // 线段
             SVec3d lp1 = new SVec3d(p2.X, p2.Y, 0);
             // Each edge is tested as a segment against the segment in the plane z = 0. ptTemp is
-            // reused, so each hit is copied into interPnt.
+            // reused, so each hit is copied into interPnt. A corner is reported by both of its
+            // edges and is kept once.
             if (SLineD.Intersect(p00, p01, lp0, lp1, ref ptTemp))
             {
-                // There is room for only two hits. A segment through a corner can be reported by
-                // two edges, and a third hit would overflow the array.
                 interPnt[iNum++] = ptTemp;
             }
-            if (SLineD.Intersect(p01, p10, lp0, lp1, ref ptTemp))
+            if (SLineD.Intersect(p01, p10, lp0, lp1, ref ptTemp) && Array.IndexOf(interPnt, ptTemp, 0, iNum) < 0)
             {
                 interPnt[iNum++] = ptTemp;
             }
-            if (SLineD.Intersect(p10, p11, lp0, lp1, ref ptTemp))
+            if (SLineD.Intersect(p10, p11, lp0, lp1, ref ptTemp) && Array.IndexOf(interPnt, ptTemp, 0, iNum) < 0)
             {
                 interPnt[iNum++] = ptTemp;
             }
-            if (SLineD.Intersect(p11, p00, lp0, lp1, ref ptTemp))
+            if (SLineD.Intersect(p11, p00, lp0, lp1, ref ptTemp) && Array.IndexOf(interPnt, ptTemp, 0, iNum) < 0)
             {
                 interPnt[iNum++] = ptTemp;
             }

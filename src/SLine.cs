@@ -22,10 +22,9 @@ namespace Valnelio.Vector
             dir.Normalize();
         }
         /// <summary>
-        /// Returns false for parallel or antiparallel lines. The two points are value parameters,
-        /// so the caller never sees the computed points.
+        /// Returns false for parallel or antiparallel lines, and leaves the two points unchanged.
         /// </summary>
-        public bool GetClosestPoints(SLineF line2, SVec3f ptOnThis, SVec3f ptOnLine2)
+        public bool GetClosestPoints(SLineF line2, ref SVec3f ptOnThis, ref SVec3f ptOnLine2)
         {
             if (line2.dir == this.dir)
                 return false;

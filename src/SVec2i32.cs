@@ -48,9 +48,7 @@ namespace Valnelio.Vector {
         /// <param name="vector"> A vector to compute the dot product with this vector</param> 
         /// <returns>The dot product of the specified vectors</returns> 
         public double Dot(SVec2i32 vector) {
-            // The products are computed in Int32 before widening to double, so large components
-            // can overflow before the result is returned.
-            return vec0 * vector.vec0 + vec1 * vector.vec1;
+            return (double)vec0 * vector.vec0 + (double)vec1 * vector.vec1;
         }
         /// <summary> 
         /// Length of the vector. 
@@ -68,9 +66,7 @@ namespace Valnelio.Vector {
         [System.ComponentModel.Browsable(false)]
         public double LengthSquare {
             get {
-                // The sum is formed in integer arithmetic and converted afterwards, so it wraps
-                // for components above about 46340.
-                return vec0 * vec0 + vec1 * vec1;
+                return (double)vec0 * vec0 + (double)vec1 * vec1;
             }
         }
         /// <summary> 

@@ -44,8 +44,7 @@ namespace Valnelio.Vector
         /// <returns></returns>
         public double Dot(SVec3i32 vector)
         {
-            // Multiplies in int, so large components overflow before the result becomes a double.
-            return vec0 * vector.vec0 + vec1 * vector.vec1 + vec2 * vector.vec2;
+            return (double)vec0 * vector.vec0 + (double)vec1 * vector.vec1 + (double)vec2 * vector.vec2;
         }
 
         /// <summary>
@@ -66,7 +65,7 @@ namespace Valnelio.Vector
         public double Length { get { return Math.Sqrt(LengthSquare); } }
 
         [System.ComponentModel.Browsable(false)]
-        public double LengthSquare { get { return vec0 * vec0 + vec1 * vec1 + vec2 * vec2; } }
+        public double LengthSquare { get { return (double)vec0 * vec0 + (double)vec1 * vec1 + (double)vec2 * vec2; } }
         public void Negate()
         {
             vec0 = -vec0;
