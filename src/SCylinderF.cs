@@ -29,7 +29,7 @@ namespace Valnelio.Vector
         }
 
         /// <summary>
-        /// Only the exit point is returned through intersection; the entry point is discarded.
+        /// Only the entry point is returned through intersection; the exit point is discarded.
         /// </summary>
         public bool Intersect(SLineF l, ref SVec3f intersection)
         {
