@@ -87,10 +87,10 @@ namespace Valnelio.Vector {
             double length = Length;
 
             if (length > 0.0) {
-                // The casts truncate toward zero, so only axis-aligned unit vectors survive. For
-                // example, (3,4) becomes (0,0) while 5 is returned.
-                vec0 = (Int32)(vec0 / length);
-                vec1 = (Int32)(vec1 / length);
+                // Each component is rounded to the nearest integer, so (3,4) becomes (1,1) while 5
+                // is returned.
+                vec0 = (Int32)Math.Round(vec0 / length, MidpointRounding.AwayFromZero);
+                vec1 = (Int32)Math.Round(vec1 / length, MidpointRounding.AwayFromZero);
                 // for performance consideration,//we omit the checking of dimension 
             }
             return length;

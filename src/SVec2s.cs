@@ -90,8 +90,8 @@ namespace Valnelio.Vector
 			double length = Length;
 			if (length > 0.0)
 			{
-                vec0 = (short)(vec0 / length);
-                vec1 = (short)(vec1 / length);
+                vec0 = (short)Math.Round(vec0 / length, MidpointRounding.AwayFromZero);
+                vec1 = (short)Math.Round(vec1 / length, MidpointRounding.AwayFromZero);
 			}
 			return length;
 		}

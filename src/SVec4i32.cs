@@ -70,10 +70,10 @@ namespace Valnelio.Vector
             double norm = Length;
             if (norm > 0)
             {
-                vec0 = (int)(vec0 / norm);
-                vec1 = (int)(vec1 / norm);
-                vec2 = (int)(vec2 / norm);
-                vec3 = (int)(vec3 / norm);
+                vec0 = (int)Math.Round(vec0 / norm, MidpointRounding.AwayFromZero);
+                vec1 = (int)Math.Round(vec1 / norm, MidpointRounding.AwayFromZero);
+                vec2 = (int)Math.Round(vec2 / norm, MidpointRounding.AwayFromZero);
+                vec3 = (int)Math.Round(vec3 / norm, MidpointRounding.AwayFromZero);
             }
             return norm;
         }

@@ -83,9 +83,9 @@ namespace Valnelio.Vector
 
             if (norm > 0)
             {
-                vec0 = (int)(vec0 / norm);
-                vec1 = (int)(vec1 / norm);
-                vec2 = (int)(vec2 / norm);
+                vec0 = (int)Math.Round(vec0 / norm, MidpointRounding.AwayFromZero);
+                vec1 = (int)Math.Round(vec1 / norm, MidpointRounding.AwayFromZero);
+                vec2 = (int)Math.Round(vec2 / norm, MidpointRounding.AwayFromZero);
             }
 
             return norm;

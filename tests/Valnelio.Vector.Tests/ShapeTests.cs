@@ -16,6 +16,9 @@ public class ShapeTests
         Assert.Equal(5, a.Normalize());
         Assert.Equal(new SVec2d(0.6, 0.8), a);
         Assert.Equal(25, new SVec2i32(3, 4).LengthSquare);
+        var grid = new SVec2i32(3, 4);
+        Assert.Equal(5, grid.Normalize());
+        Assert.Equal(new SVec2i32(1, 1), grid);
     }
 
     [Fact]
@@ -38,6 +41,9 @@ public class ShapeTests
         Assert.Equal(new SVec4d(2, 4, 4, 8), v * 2);
         Assert.Equal(0, new SVec4f(1, 0, 0, 0).Dot(new SVec4f(0, 1, 0, 0)));
         Assert.Equal(30, new SVec4i32(1, 2, 3, 4).Dot(new SVec4i32(1, 2, 3, 4)));
+        var grid = new SVec4i32(1, 1, 1, 1);
+        Assert.Equal(2, grid.Normalize());
+        Assert.Equal(new SVec4i32(1, 1, 1, 1), grid);
     }
 
     [Fact]
