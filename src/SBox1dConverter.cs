@@ -48,10 +48,10 @@ namespace Valnelio.Vector
                         // Field 0 is Min and field 1 is Max, whatever the local names say. This
                         // matches the order ConvertTo writes.
                         double valY = 0;
-                        double.TryParse(vals[0].Trim(), NumberStyles.Float, culture, out valY);
+                        double.TryParse(vals[0].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out valY);
                         box.Min = valY;
                         double valX = 0;
-                        double.TryParse(vals[1].Trim(), NumberStyles.Float, culture, out valX);
+                        double.TryParse(vals[1].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out valX);
                         box.Max = valX;
                         return box;
                     }
@@ -81,11 +81,11 @@ namespace Valnelio.Vector
             {
                 SBox1d vecTmp = (SBox1d)value;
                 StringBuilder str = new StringBuilder();
-                // Written in the given culture. If that culture uses ',' as its decimal mark, the
-                // output splits into extra fields when read back.
-                str.Append(vecTmp.Min.ToString(culture));
+                // Written in the invariant culture, so a ',' decimal mark never meets the ','
+                // between fields.
+                str.Append(vecTmp.Min.ToString(CultureInfo.InvariantCulture));
                 str.Append(",");
-                str.Append(vecTmp.Max.ToString(culture));
+                str.Append(vecTmp.Max.ToString(CultureInfo.InvariantCulture));
                 return str.ToString();
             }
             return base.ConvertTo(context, culture, value, destinationType);

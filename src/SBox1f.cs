@@ -264,11 +264,11 @@ namespace Valnelio.Vector
 
                         // X value.
                         float n1 = 0f;
-                        float.TryParse(segments[0].Trim(), NumberStyles.Float, culture, out n1);
+                        float.TryParse(segments[0].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out n1);
 
                         // Y value.
                         float n2 = 0;
-                        float.TryParse(segments[1].Trim(), NumberStyles.Float, culture, out n2);
+                        float.TryParse(segments[1].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out n2);
 
                         boudingBox.Min = n1;
                         boudingBox.Max = n2;
@@ -292,9 +292,9 @@ namespace Valnelio.Vector
                 SBox1f val = (SBox1f)value;
 
                 StringBuilder sb = new StringBuilder();
-                sb.Append(val.Min.ToString(culture));
+                sb.Append(val.Min.ToString(CultureInfo.InvariantCulture));
                 sb.Append(",");
-                sb.Append(val.Max.ToString(culture));
+                sb.Append(val.Max.ToString(CultureInfo.InvariantCulture));
 
                 return sb.ToString();
             }

@@ -48,16 +48,16 @@ namespace Valnelio.Vector
                         double valYMax = 0;
                         // The local names do not match their slots. Field 0 is MinX, 1 is MinY, 2
                         // is MaxX and 3 is MaxY, which matches the order ConvertTo writes.
-                        double.TryParse(vals[0].Trim(), NumberStyles.Float, culture, out valYMax);
+                        double.TryParse(vals[0].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out valYMax);
                         box.MinX = valYMax;
                         double valXMax = 0;
-                        double.TryParse(vals[2].Trim(), NumberStyles.Float, culture, out valXMax);
+                        double.TryParse(vals[2].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out valXMax);
                         box.MaxX = valXMax;
                         double valYMin = 0;
-                        double.TryParse(vals[1].Trim(), NumberStyles.Float, culture, out valYMin);
+                        double.TryParse(vals[1].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out valYMin);
                         box.MinY = valYMin;
                         double valXMin = 0;
-                        double.TryParse(vals[3].Trim(), NumberStyles.Float, culture, out valXMin);
+                        double.TryParse(vals[3].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out valXMin);
                         box.MaxY = valXMin;
                         return box;
                     }
@@ -86,15 +86,15 @@ namespace Valnelio.Vector
             {
                 SBox2d vecTmp = (SBox2d)value;
                 StringBuilder str = new StringBuilder();
-                // Written in the given culture. A culture with a ',' decimal mark would break
-                // reading the text back.
-                str.Append(vecTmp.MinX.ToString(culture));
+                // Written in the invariant culture, so a ',' decimal mark never breaks reading the
+                // text back.
+                str.Append(vecTmp.MinX.ToString(CultureInfo.InvariantCulture));
                 str.Append(",");
-                str.Append(vecTmp.MinY.ToString(culture));
+                str.Append(vecTmp.MinY.ToString(CultureInfo.InvariantCulture));
                 str.Append(",");
-                str.Append(vecTmp.MaxX.ToString(culture));
+                str.Append(vecTmp.MaxX.ToString(CultureInfo.InvariantCulture));
                 str.Append(",");
-                str.Append(vecTmp.MaxY.ToString(culture));
+                str.Append(vecTmp.MaxY.ToString(CultureInfo.InvariantCulture));
                 return str.ToString();
             }
             return base.ConvertTo(context, culture, value, destinationType);

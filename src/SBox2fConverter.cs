@@ -40,19 +40,19 @@ namespace Valnelio.Vector
 
 						// A field that fails to parse leaves the component at 0.
 						floatValue = 0f;
-						float.TryParse(strArray1[0].Trim(), NumberStyles.Float, culture, out floatValue);
+						float.TryParse(strArray1[0].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out floatValue);
 						box.MinX = floatValue;
 
 						floatValue = 0f;
-						float.TryParse(strArray1[1].Trim(), NumberStyles.Float, culture, out floatValue);
+						float.TryParse(strArray1[1].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out floatValue);
 						box.MinY = floatValue;
 
 						floatValue = 0f;
-						float.TryParse(strArray1[2].Trim(), NumberStyles.Float, culture, out floatValue);
+						float.TryParse(strArray1[2].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out floatValue);
 						box.MaxX = floatValue;
 
 						floatValue = 0f;
-						float.TryParse(strArray1[3].Trim(), NumberStyles.Float, culture, out floatValue);
+						float.TryParse(strArray1[3].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out floatValue);
 						box.MaxY = floatValue;
 
 						return box;
@@ -75,15 +75,15 @@ namespace Valnelio.Vector
 
 				StringBuilder sb = new StringBuilder();
 
-				// The output uses the culture argument and no spaces, in the same order the parser
+				// The output uses the invariant culture and no spaces, in the same order the parser
 				// reads.
-				sb.Append(box.MinX.ToString(culture));
+				sb.Append(box.MinX.ToString(CultureInfo.InvariantCulture));
 				sb.Append(",");
-				sb.Append(box.MinY.ToString(culture));
+				sb.Append(box.MinY.ToString(CultureInfo.InvariantCulture));
 				sb.Append(",");
-				sb.Append(box.MaxX.ToString(culture));
+				sb.Append(box.MaxX.ToString(CultureInfo.InvariantCulture));
 				sb.Append(",");
-				sb.Append(box.MaxY.ToString(culture));
+				sb.Append(box.MaxY.ToString(CultureInfo.InvariantCulture));
 
 				return sb.ToString();
 			}

@@ -35,22 +35,22 @@ namespace Valnelio.Vector
 						double minx = 0;
 						// A part that fails to parse leaves 0 for that bound instead of raising an
 						// error.
-						double.TryParse(vs[0].Trim(),NumberStyles.Float,culture,out minx);
+						double.TryParse(vs[0].Trim(),NumberStyles.Float,CultureInfo.InvariantCulture,out minx);
 						p.MinX = minx;
 						double miny = 0;
-						double.TryParse(vs[1].Trim(),NumberStyles.Float,culture,out miny);
+						double.TryParse(vs[1].Trim(),NumberStyles.Float,CultureInfo.InvariantCulture,out miny);
 						p.MinY = miny;
 						double minz = 0;
-						double.TryParse(vs[2].Trim(),NumberStyles.Float,culture,out minz);
+						double.TryParse(vs[2].Trim(),NumberStyles.Float,CultureInfo.InvariantCulture,out minz);
 						p.MinZ = minz;
 						double maxx = 0;
-						double.TryParse(vs[3].Trim(),NumberStyles.Float,culture,out maxx);
+						double.TryParse(vs[3].Trim(),NumberStyles.Float,CultureInfo.InvariantCulture,out maxx);
 						p.MaxX = maxx;
 						double maxy = 0;
-						double.TryParse(vs[4].Trim(),NumberStyles.Float,culture,out maxy);
+						double.TryParse(vs[4].Trim(),NumberStyles.Float,CultureInfo.InvariantCulture,out maxy);
 						p.MaxY = maxy;
 						double maxz = 0;
-						double.TryParse(vs[5].Trim(),NumberStyles.Float,culture,out maxz);
+						double.TryParse(vs[5].Trim(),NumberStyles.Float,CultureInfo.InvariantCulture,out maxz);
 						p.MaxZ = maxz;
 						return p;
 					}
@@ -72,18 +72,18 @@ namespace Valnelio.Vector
 			{
 				SBox3d box = (SBox3d)value;
 				System.Text.StringBuilder b = new System.Text.StringBuilder();
-				// Writes the six bounds in the same order and culture that ConvertFrom reads.
-				b.Append(box.MinX.ToString(culture));
+				// Writes the six bounds in the same order and invariant culture that ConvertFrom reads.
+				b.Append(box.MinX.ToString(CultureInfo.InvariantCulture));
 				b.Append(",");
-				b.Append(box.MinY.ToString(culture));
+				b.Append(box.MinY.ToString(CultureInfo.InvariantCulture));
 				b.Append(",");
-				b.Append(box.MinZ.ToString(culture));
+				b.Append(box.MinZ.ToString(CultureInfo.InvariantCulture));
 				b.Append(",");
-				b.Append(box.MaxX.ToString(culture));
+				b.Append(box.MaxX.ToString(CultureInfo.InvariantCulture));
 				b.Append(",");
-				b.Append(box.MaxY.ToString(culture));
+				b.Append(box.MaxY.ToString(CultureInfo.InvariantCulture));
 				b.Append(",");
-				b.Append(box.MaxZ.ToString(culture));
+				b.Append(box.MaxZ.ToString(CultureInfo.InvariantCulture));
 				return b.ToString();
 			}
 			return base.ConvertTo(context, culture, value, destinationType);

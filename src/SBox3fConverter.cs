@@ -49,17 +49,17 @@ namespace Valnelio.Vector
                         float valYMax = 0;
                         // The result of TryParse is ignored. A field that does not parse leaves 0
                         // in its slot and no error is raised.
-                        float.TryParse(vals[0].Trim(), NumberStyles.Float, culture, out valYMax);
+                        float.TryParse(vals[0].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out valYMax);
                         float valYMin = 0;
-                        float.TryParse(vals[1].Trim(), NumberStyles.Float, culture, out valYMin);
+                        float.TryParse(vals[1].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out valYMin);
                         float valZMax = 0;
-                        float.TryParse(vals[2].Trim(), NumberStyles.Float, culture, out valZMax);
+                        float.TryParse(vals[2].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out valZMax);
                         float valZMin = 0;
-                        float.TryParse(vals[3].Trim(), NumberStyles.Float, culture, out valZMin);
+                        float.TryParse(vals[3].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out valZMin);
                         float valXMax = 0;
-                        float.TryParse(vals[4].Trim(), NumberStyles.Float, culture, out valXMax);
+                        float.TryParse(vals[4].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out valXMax);
                         float valXMin = 0;
-                        float.TryParse(vals[5].Trim(), NumberStyles.Float, culture, out valXMin);
+                        float.TryParse(vals[5].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out valXMin);
                         // Despite the local names, fields 0 to 5 go to MinX, MinY, MinZ, MaxX,
                         // MaxY, MaxZ in that order, so text from ConvertTo round-trips.
                         box.MinX = valYMax;
@@ -97,20 +97,19 @@ namespace Valnelio.Vector
             {
                 SBox3f vecTmp = (SBox3f)value;
                 StringBuilder str = new StringBuilder();
-                // Each coordinate is written with the given culture. The same culture must be used
-                // when parsing back, or a culture that uses ',' as its decimal mark will split the
-                // numbers wrongly.
-                str.Append(vecTmp.MinX.ToString(culture));
+                // Each coordinate is written in the invariant culture, as ConvertFrom reads it, so a
+                // ',' decimal mark never splits the numbers.
+                str.Append(vecTmp.MinX.ToString(CultureInfo.InvariantCulture));
                 str.Append(",");
-                str.Append(vecTmp.MinY.ToString(culture));
+                str.Append(vecTmp.MinY.ToString(CultureInfo.InvariantCulture));
                 str.Append(",");
-                str.Append(vecTmp.MinZ.ToString(culture));
+                str.Append(vecTmp.MinZ.ToString(CultureInfo.InvariantCulture));
                 str.Append(",");
-                str.Append(vecTmp.MaxX.ToString(culture));
+                str.Append(vecTmp.MaxX.ToString(CultureInfo.InvariantCulture));
                 str.Append(",");
-                str.Append(vecTmp.MaxY.ToString(culture));
+                str.Append(vecTmp.MaxY.ToString(CultureInfo.InvariantCulture));
                 str.Append(",");
-                str.Append(vecTmp.MaxZ.ToString(culture));
+                str.Append(vecTmp.MaxZ.ToString(CultureInfo.InvariantCulture));
                 return str.ToString();
             }
             return base.ConvertTo(context, culture, value, destinationType);

@@ -127,17 +127,17 @@ namespace Valnelio.Vector
                         var pos = new SVec3f();
                         var dir = new SVec3f();
                         float x0 = 0;
-                        float.TryParse(ret[0].Trim(), System.Globalization.NumberStyles.Float, culture, out x0);
+                        float.TryParse(ret[0].Trim(), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out x0);
                         float y0 = 0;
-                        float.TryParse(ret[1].Trim(), System.Globalization.NumberStyles.Float, culture, out y0);
+                        float.TryParse(ret[1].Trim(), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out y0);
                         float z0 = 0;
-                        float.TryParse(ret[2].Trim(), System.Globalization.NumberStyles.Float, culture, out z0);
+                        float.TryParse(ret[2].Trim(), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out z0);
                         float x1 = 0;
-                        float.TryParse(ret[3].Trim(), System.Globalization.NumberStyles.Float, culture, out x1);
+                        float.TryParse(ret[3].Trim(), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out x1);
                         float y1 = 0;
-                        float.TryParse(ret[4].Trim(), System.Globalization.NumberStyles.Float, culture, out y1);
+                        float.TryParse(ret[4].Trim(), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out y1);
                         float z1 = 0;
-                        float.TryParse(ret[5].Trim(), System.Globalization.NumberStyles.Float, culture, out z1);
+                        float.TryParse(ret[5].Trim(), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out z1);
                         pos.X = x0;
                         pos.Y = y0;
                         pos.Z = z0;
@@ -163,7 +163,7 @@ namespace Valnelio.Vector
                 // Writes the origin and a point 10 units along the direction. This pairs with
                 // ConvertFrom, which rebuilds the same line from these six numbers.
                 var p1 = line.Position + line.Direction * 10;
-                return string.Format(culture, "{0}, {1}, {2}, {3}, {4}, {5}", p0.X, p0.Y, p0.Z, p1.X, p1.Y, p1.Z);
+                return string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}, {1}, {2}, {3}, {4}, {5}", p0.X, p0.Y, p0.Z, p1.X, p1.Y, p1.Z);
             }
             return base.ConvertTo(context, culture, value, destinationType);
         }

@@ -40,27 +40,27 @@ namespace Valnelio.Vector
 
 						// A failed TryParse leaves the component at 0.
 						doubleValue = 0;
-						double.TryParse(strArray1[0].Trim(), NumberStyles.Float, culture, out doubleValue);
+						double.TryParse(strArray1[0].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out doubleValue);
 						position.X = doubleValue;
 
 						doubleValue = 0;
-						double.TryParse(strArray1[1].Trim(), NumberStyles.Float, culture, out doubleValue);
+						double.TryParse(strArray1[1].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out doubleValue);
 						position.Y = doubleValue;
 
 						doubleValue = 0;
-						double.TryParse(strArray1[2].Trim(), NumberStyles.Float, culture, out doubleValue);
+						double.TryParse(strArray1[2].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out doubleValue);
 						position.Z = doubleValue;
 
 						doubleValue = 0;
-						double.TryParse(strArray1[3].Trim(), NumberStyles.Float, culture, out doubleValue);
+						double.TryParse(strArray1[3].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out doubleValue);
 						direction.X = doubleValue;
 
 						doubleValue = 0;
-						double.TryParse(strArray1[4].Trim(), NumberStyles.Float, culture, out doubleValue);
+						double.TryParse(strArray1[4].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out doubleValue);
 						direction.Y = doubleValue;
 
 						doubleValue = 0;
-						double.TryParse(strArray1[5].Trim(), NumberStyles.Float, culture, out doubleValue);
+						double.TryParse(strArray1[5].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out doubleValue);
 						direction.Z = doubleValue;
 
 						// The last three parts are taken as the direction.
@@ -90,7 +90,7 @@ namespace Valnelio.Vector
 				// as 1,10,0.
 				SVec3d v2 = l.Position + l.Direction*10;
 
-				return string.Format(culture, "{0}, {1}, {2}, {3}, {4}, {5}",
+				return string.Format(CultureInfo.InvariantCulture, "{0}, {1}, {2}, {3}, {4}, {5}",
 				v1.X, v1.Y, v1.Z, v2.X, v2.Y, v2.Z);
 
 			}

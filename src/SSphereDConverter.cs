@@ -40,19 +40,19 @@ namespace Valnelio.Vector
 
 						// A field that fails to parse leaves the value at 0.
 						doubleValue = 0;
-						double.TryParse(strArray1[0].Trim(), NumberStyles.Float, culture, out doubleValue);
+						double.TryParse(strArray1[0].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out doubleValue);
 						center.X = doubleValue;
 
 						doubleValue = 0;
-						double.TryParse(strArray1[1].Trim(), NumberStyles.Float, culture, out doubleValue);
+						double.TryParse(strArray1[1].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out doubleValue);
 						center.Y = doubleValue;
 
 						doubleValue = 0;
-						double.TryParse(strArray1[2].Trim(), NumberStyles.Float, culture, out doubleValue);
+						double.TryParse(strArray1[2].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out doubleValue);
 						center.Z = doubleValue;
 
 						// A failed parse sets the radius to 0.
-						double.TryParse(strArray1[3].Trim(), NumberStyles.Float, culture, out radius);
+						double.TryParse(strArray1[3].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out radius);
 
 						SSphereD l = new SSphereD(center, radius);
 						return l;
@@ -77,8 +77,8 @@ namespace Valnelio.Vector
 				SVec3d v1 = l.Center;
 				double v2 = l.Radius;
 
-				// The output uses ", " separators and the culture argument.
-				return string.Format(culture, "{0}, {1}, {2}, {3}",
+				// The output uses ", " separators and the invariant culture.
+				return string.Format(CultureInfo.InvariantCulture, "{0}, {1}, {2}, {3}",
 				v1.X, v1.Y, v1.Z, v2);
 
 			}

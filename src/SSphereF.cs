@@ -135,20 +135,20 @@ namespace Valnelio.Vector
                         float radius = 0;
                         // X value.
                         float n1 = 0;
-                        float.TryParse(segments[ 0 ].Trim(), NumberStyles.Float, culture, out n1);
+                        float.TryParse(segments[ 0 ].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out n1);
 
                         // Y value.
                         float n2 = 0;
-                        float.TryParse(segments[ 1 ].Trim(), NumberStyles.Float, culture, out n2);
+                        float.TryParse(segments[ 1 ].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out n2);
 
                         // Z value.
                         float n3 = 0;
-                        float.TryParse(segments[ 2 ].Trim(), NumberStyles.Float, culture, out n3);
+                        float.TryParse(segments[ 2 ].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out n3);
 
 
                         // Radius value.
                         float n4 = 0;
-                        float.TryParse(segments[ 3 ].Trim(), NumberStyles.Float, culture, out n4);
+                        float.TryParse(segments[ 3 ].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out n4);
                         center.X = n1;
                         center.Y = n2;
                         center.Z = n3;
@@ -175,7 +175,7 @@ namespace Valnelio.Vector
 
                 SVec3f center = val.Center;
                 float radius = val.Radius;
-                return string.Format(culture, "{0}, {1}, {2}, {3}", center.X, center.Y, center.Z, radius);
+                return string.Format(CultureInfo.InvariantCulture, "{0}, {1}, {2}, {3}", center.X, center.Y, center.Z, radius);
             }
 
             return base.ConvertTo(context, culture, value, destinationType);

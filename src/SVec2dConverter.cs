@@ -37,11 +37,11 @@ namespace Valnelio.Vector
 
 						// A field that fails to parse leaves the component at 0.
 						doubelValue = 0;
-						double.TryParse(strArray1[0].Trim(), NumberStyles.Float, culture, out doubelValue);
+						double.TryParse(strArray1[0].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out doubelValue);
 						vec.X = doubelValue;
 
 						doubelValue = 0;
-						double.TryParse(strArray1[1].Trim(), NumberStyles.Float, culture, out doubelValue);
+						double.TryParse(strArray1[1].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out doubelValue);
 						vec.Y = doubelValue;
 
 						return vec;
@@ -63,8 +63,8 @@ namespace Valnelio.Vector
 
 				double d = vec.X;
 
-				// Written with the culture argument and no spaces, in X,Y order.
-				return d.ToString(culture) + "," + vec.Y.ToString(culture);
+				// Written in the invariant culture and no spaces, in X,Y order.
+				return d.ToString(CultureInfo.InvariantCulture) + "," + vec.Y.ToString(CultureInfo.InvariantCulture);
 
 			}
 			return base.ConvertTo(context, culture, value, destinationType);

@@ -382,11 +382,11 @@ namespace Valnelio.Vector
                         // X value.
                         float n1 = 0f;
                         // An unparsable segment leaves its component at 0 instead of raising.
-                        float.TryParse(segments[ 0 ].Trim(), NumberStyles.Float, culture, out n1);
+                        float.TryParse(segments[ 0 ].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out n1);
 
                         // Y value.
                         float n2 = 0;
-                        float.TryParse(segments[ 1 ].Trim(), NumberStyles.Float, culture, out n2);
+                        float.TryParse(segments[ 1 ].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out n2);
 
                         val.X = n1;
                         val.Y = n2;
@@ -409,7 +409,7 @@ namespace Valnelio.Vector
             if ((destinationType == typeof(string)) && (value != null) && (value is SVec2f))
             {
                 SVec2f val = (SVec2f)value;
-                return val.X.ToString(culture) + "," + val.Y.ToString(culture);
+                return val.X.ToString(CultureInfo.InvariantCulture) + "," + val.Y.ToString(CultureInfo.InvariantCulture);
             }
 
             return base.ConvertTo(context, culture, value, destinationType);

@@ -5,8 +5,7 @@ namespace Valnelio.Vector
     using System.Globalization;
 
     /// <summary>
-    /// Converts SVec3d to and from "X,Y,Z" text for property editors, using the culture it is
-    /// given.
+    /// Converts SVec3d to and from "X,Y,Z" text for property editors, in the invariant culture.
     /// </summary>
     public class SVec3dConverter : ExpandableObjectConverter
     {
@@ -46,13 +45,13 @@ namespace Valnelio.Vector
                     {
                         SVec3d vector = new SVec3d();
                         double valX = 0;
-                        double.TryParse(vals[0].Trim(), NumberStyles.Float, culture, out valX);
+                        double.TryParse(vals[0].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out valX);
                         vector.X = valX;
                         double valY = 0;
-                        double.TryParse(vals[1].Trim(), NumberStyles.Float, culture, out valY);
+                        double.TryParse(vals[1].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out valY);
                         vector.Y = valY;
                         double valZ = 0;
-                        double.TryParse(vals[2].Trim(), NumberStyles.Float, culture, out valZ);
+                        double.TryParse(vals[2].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out valZ);
                         vector.Z = valZ;
                         return vector;
                     }
@@ -82,9 +81,8 @@ namespace Valnelio.Vector
             if ((destinationType == typeof(string)) && (value != null) && (value is SVec3d))
             {
                 SVec3d vecTmp = (SVec3d)value;
-                // Uses the same field order and culture that ConvertFrom expects. A culture with a
-                // ',' decimal mark breaks the round trip.
-                return vecTmp.X.ToString(culture) + "," + vecTmp.Y.ToString(culture) + "," + vecTmp.Z.ToString(culture);
+                // Uses the same field order and invariant culture that ConvertFrom expects.
+                return vecTmp.X.ToString(CultureInfo.InvariantCulture) + "," + vecTmp.Y.ToString(CultureInfo.InvariantCulture) + "," + vecTmp.Z.ToString(CultureInfo.InvariantCulture);
             }
             return base.ConvertTo(context, culture, value, destinationType);
         }

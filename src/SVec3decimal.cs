@@ -330,11 +330,11 @@ namespace Valnelio.Vector
                     SVec3decimal vec = new SVec3decimal();
                     decimal num;
                     // A part that fails to parse silently becomes 0 rather than raising an error.
-                    decimal.TryParse(strArray[0].Trim(), System.Globalization.NumberStyles.Number, culture, out num);
+                    decimal.TryParse(strArray[0].Trim(), System.Globalization.NumberStyles.Number, CultureInfo.InvariantCulture, out num);
                     decimal num2;
-                    decimal.TryParse(strArray[1].Trim(), System.Globalization.NumberStyles.Number, culture, out num2);
+                    decimal.TryParse(strArray[1].Trim(), System.Globalization.NumberStyles.Number, CultureInfo.InvariantCulture, out num2);
                     decimal num3;
-                    decimal.TryParse(strArray[2].Trim(), System.Globalization.NumberStyles.Number, culture, out num3);
+                    decimal.TryParse(strArray[2].Trim(), System.Globalization.NumberStyles.Number, CultureInfo.InvariantCulture, out num3);
                     vec.X = num;
                     vec.Y = num2;
                     vec.Z = num3;
@@ -353,9 +353,9 @@ namespace Valnelio.Vector
             if (((destinationType == typeof(string)) && (value != null)) && (value is SVec3decimal))
             {
                 SVec3decimal point = (SVec3decimal)value;
-                // Uses the same separator as ConvertFrom, so the text round-trips; a culture whose
-                // decimal separator is a comma would break the split.
-                return (point.X.ToString(culture) + "," + point.Y.ToString(culture) + "," + point.Z.ToString(culture));
+                // Uses the same separator and invariant culture as ConvertFrom, so the text
+                // round-trips.
+                return (point.X.ToString(CultureInfo.InvariantCulture) + "," + point.Y.ToString(CultureInfo.InvariantCulture) + "," + point.Z.ToString(CultureInfo.InvariantCulture));
             }
             return base.ConvertTo(context, culture, value, destinationType);
         }

@@ -458,9 +458,9 @@ namespace Valnelio.Vector
                     {
                         SVec3f pVal = new SVec3f();
                         float val1 = 0, val2 = 0, val3 = 0;
-                        float.TryParse(sVals[0].Trim(), System.Globalization.NumberStyles.Float, culture, out val1);
-                        float.TryParse(sVals[1].Trim(), System.Globalization.NumberStyles.Float, culture, out val2);
-                        float.TryParse(sVals[2].Trim(), System.Globalization.NumberStyles.Float, culture, out val3);
+                        float.TryParse(sVals[0].Trim(), System.Globalization.NumberStyles.Float, CultureInfo.InvariantCulture, out val1);
+                        float.TryParse(sVals[1].Trim(), System.Globalization.NumberStyles.Float, CultureInfo.InvariantCulture, out val2);
+                        float.TryParse(sVals[2].Trim(), System.Globalization.NumberStyles.Float, CultureInfo.InvariantCulture, out val3);
 
                         pVal.X = val1;
                         pVal.Y = val2;
@@ -477,14 +477,14 @@ namespace Valnelio.Vector
         }
 
         /// <summary>
-        /// Joins X,Y,Z with commas in the given culture, the same format ConvertFrom reads.
+        /// Joins X,Y,Z with commas in the invariant culture, the same format ConvertFrom reads.
         /// </summary>
         public override object ConvertTo(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value, System.Type destinationType)
         {
             if (destinationType == typeof(string) && value != null && value is SVec3f)
             {
                 SVec3f pVal = (SVec3f)value;
-                return pVal.X.ToString(culture) + "," + pVal.Y.ToString(culture) + "," + pVal.Z.ToString(culture);
+                return pVal.X.ToString(CultureInfo.InvariantCulture) + "," + pVal.Y.ToString(CultureInfo.InvariantCulture) + "," + pVal.Z.ToString(CultureInfo.InvariantCulture);
             }
             return base.ConvertTo(context, culture, value, destinationType);
         }

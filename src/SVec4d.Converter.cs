@@ -35,16 +35,16 @@ namespace Valnelio.Vector
 						double x = 0;
 						// A part that fails to parse leaves 0, so "1, x, 3, 4" gives (1,0,3,4)
 						// rather than an error.
-						double.TryParse(vs[0].Trim(),NumberStyles.Float,culture,out x);
+						double.TryParse(vs[0].Trim(),NumberStyles.Float,CultureInfo.InvariantCulture,out x);
 						p.X = x;
 						double y = 0;
-						double.TryParse(vs[1].Trim(),NumberStyles.Float,culture,out y);
+						double.TryParse(vs[1].Trim(),NumberStyles.Float,CultureInfo.InvariantCulture,out y);
 						p.Y = y;
 						double z = 0;
-						double.TryParse(vs[2].Trim(),NumberStyles.Float,culture,out z);
+						double.TryParse(vs[2].Trim(),NumberStyles.Float,CultureInfo.InvariantCulture,out z);
 						p.Z = z;
 						double w = 0;
-						double.TryParse(vs[3].Trim(),NumberStyles.Float,culture,out w);
+						double.TryParse(vs[3].Trim(),NumberStyles.Float,CultureInfo.InvariantCulture,out w);
 						p.W = w;
 						return p;
 					}
@@ -64,9 +64,9 @@ namespace Valnelio.Vector
 			if (destinationType == typeof(string) && value != null && value is SVec4d)
 			{
 				SVec4d p = (SVec4d)value;
-				// Writes X, Y, Z, W in the same order and with the same culture that ConvertFrom
+				// Writes X, Y, Z, W in the same order and with the invariant culture that ConvertFrom
 				// reads.
-				return p.X.ToString(culture) + "," + p.Y.ToString(culture) + "," + p.Z.ToString(culture)+ "," + p.W.ToString(culture);
+				return p.X.ToString(CultureInfo.InvariantCulture) + "," + p.Y.ToString(CultureInfo.InvariantCulture) + "," + p.Z.ToString(CultureInfo.InvariantCulture)+ "," + p.W.ToString(CultureInfo.InvariantCulture);
 			}
 			return base.ConvertTo(context, culture, value, destinationType);
 		}

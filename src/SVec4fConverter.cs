@@ -38,19 +38,19 @@ namespace Valnelio.Vector
 
 						// A field that fails to parse sets the component to 0.
 						floatValue = 0f;
-						float.TryParse(strArray1[0].Trim(), NumberStyles.Float, culture, out floatValue);
+						float.TryParse(strArray1[0].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out floatValue);
 						vec.X = floatValue;
 
 						floatValue = 0f;
-						float.TryParse(strArray1[1].Trim(), NumberStyles.Float, culture, out floatValue);
+						float.TryParse(strArray1[1].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out floatValue);
 						vec.Y = floatValue;
 
 						floatValue = 0f;
-						float.TryParse(strArray1[2].Trim(), NumberStyles.Float, culture, out floatValue);
+						float.TryParse(strArray1[2].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out floatValue);
 						vec.Z = floatValue;
 
 						floatValue = 0f;
-						float.TryParse(strArray1[3].Trim(), NumberStyles.Float, culture, out floatValue);
+						float.TryParse(strArray1[3].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out floatValue);
 						vec.W = floatValue;
 
 						return vec;
@@ -70,11 +70,11 @@ namespace Valnelio.Vector
 			if (destinationType == typeof(string) && value != null && value is SVec4f)
 			{
 				SVec4f vec = (SVec4f)value;
-				// Written with the culture argument in the order the parser reads.
-				return vec.X.ToString(culture) + "," +
-							  vec.Y.ToString(culture) + "," +
-							  vec.Z.ToString(culture) + "," +
-							  vec.W.ToString(culture);
+				// Written in the invariant culture in the order the parser reads.
+				return vec.X.ToString(CultureInfo.InvariantCulture) + "," +
+							  vec.Y.ToString(CultureInfo.InvariantCulture) + "," +
+							  vec.Z.ToString(CultureInfo.InvariantCulture) + "," +
+							  vec.W.ToString(CultureInfo.InvariantCulture);
 			}
 			return base.ConvertTo(context, culture, value, destinationType);
 		}
