@@ -37,24 +37,24 @@ namespace Valnelio.Vector
         }
 
         /// <summary>
-        /// Searches depth-first from treePtr for a node whose box equals titlePos exactly. It
-        /// descends only into the first child that contains titlePos, so a box covered by two
+        /// Searches depth-first from treePtr for a node whose box equals tilePos exactly. It
+        /// descends only into the first child that contains tilePos, so a box covered by two
         /// overlapping children is sought only in the lower-numbered one.
         /// </summary>
-        private void GetNodeByDimPos(OctreeNode treePtr, SBox3i32 titlePos, out OctreeNode node)
+        private void GetNodeByDimPos(OctreeNode treePtr, SBox3i32 tilePos, out OctreeNode node)
         {
             node = null;
             if (treePtr == null)
                 return;
-            if (treePtr.OctreeValue.TilePos == titlePos)
+            if (treePtr.OctreeValue.TilePos == tilePos)
                 node = treePtr;
             else if (treePtr[0] != null)
             {
                 foreach (OctreeNode octreeNode in treePtr.OctreeChildren)
                 {
-                    if (octreeNode != null && titlePos.IsInside(octreeNode.OctreeValue.TilePos))
+                    if (octreeNode != null && tilePos.IsInside(octreeNode.OctreeValue.TilePos))
                     {
-                        GetNodeByDimPos(octreeNode, titlePos, out node);
+                        GetNodeByDimPos(octreeNode, tilePos, out node);
                         break;
                     }
                 }
@@ -76,7 +76,7 @@ namespace Valnelio.Vector
         /// </summary>
         public static int GetPosEnd(int tile, int level, int border, int idx)
         {
-            return PeOctreeM.GetPosStart(tile, level, border, idx) + PeOctreeM.GetTileStepOfLevel(tile, level, border);
+            return GetPosStart(tile, level, border, idx) + GetTileStepOfLevel(tile, level, border);
         }
 
         /// <summary>
@@ -101,7 +101,7 @@ namespace Valnelio.Vector
             if (tileL <= borderWidth)
                 return 0;
             int level = 0;
-            while (PeOctreeM.GetTileStepOfLevel(tileL, level, borderWidth) < dimL - 1)
+            while (GetTileStepOfLevel(tileL, level, borderWidth) < dimL - 1)
                 ++level;
             return level;
         }
@@ -111,12 +111,10 @@ namespace Valnelio.Vector
         /// </summary>
         public static int CalculateOctreeLevel(SVec3i32 dim, SVec3i32 tileSize, int borderWidth)
         {
-            int level1 = GetLevel(dim[0], tileSize[0], borderWidth);
-            int level2 = GetLevel(dim[1], tileSize[1], borderWidth);
-            int level3 = GetLevel(dim[2], tileSize[2], borderWidth);
-            // Maximum of the three per-axis levels.
-            int num = (level1 > level2 ? level1 : level2) > level3 ? (level1 > level2 ? level1 : level2) : level3;
-            return num;
+            int levelX = GetLevel(dim[0], tileSize[0], borderWidth);
+            int levelY = GetLevel(dim[1], tileSize[1], borderWidth);
+            int levelZ = GetLevel(dim[2], tileSize[2], borderWidth);
+            return Math.Max(levelX, Math.Max(levelY, levelZ));
         }
 
         /// <summary>
@@ -125,10 +123,10 @@ namespace Valnelio.Vector
         /// </summary>
         public static int GetTileNumPerLevel(int dim, int tile, int border, int level)
         {
-            int num = 1;
-            while (PeOctreeM.GetPosEnd(tile, level, border, num - 1) < dim - 1)
-                ++num;
-            return num;
+            int count = 1;
+            while (GetPosEnd(tile, level, border, count - 1) < dim - 1)
+                ++count;
+            return count;
         }
 
         /// <summary>
@@ -165,17 +163,17 @@ namespace Valnelio.Vector
         public static int CalTileNumber(SVec3i32 dim, SVec3i32 tileSize, int border)
         {
             int octreeLevel = CalculateOctreeLevel(dim, tileSize, border);
-            int num = 0;
+            int count = 0;
             // Taking the maximum keeps tiles cubic even when tileSize is not.
             int tileL = Math.Max(tileSize.X, Math.Max(tileSize.Y, tileSize.Z));
             for (int level = octreeLevel; level >= 0; --level)
             {
-                int perLevel1 = GetTileNumPerLevel(dim.X, tileL, border, level);
-                int perLevel2 = GetTileNumPerLevel(dim.Y, tileL, border, level);
-                int perLevel3 = GetTileNumPerLevel(dim.Z, tileL, border, level);
-                num += perLevel1 * perLevel2 * perLevel3;
+                int tilesX = GetTileNumPerLevel(dim.X, tileL, border, level);
+                int tilesY = GetTileNumPerLevel(dim.Y, tileL, border, level);
+                int tilesZ = GetTileNumPerLevel(dim.Z, tileL, border, level);
+                count += tilesX * tilesY * tilesZ;
             }
-            return num;
+            return count;
         }
 
         public void SetOctreeDimension(SVec3i32 dim)
@@ -201,9 +199,9 @@ namespace Valnelio.Vector
         {
             _Pimpl.InitClass();
             this._TitleNumPerDimensionZeroLevel = new SVec3i32();
-            this._TitleNumPerDimensionZeroLevel.X = PeOctreeM.GetTileNumPerLevel(_Pimpl.m_dimension[0], _Pimpl.MaxTileSize, _Pimpl.m_borderWidth, 0);
-            this._TitleNumPerDimensionZeroLevel.Y = PeOctreeM.GetTileNumPerLevel(_Pimpl.m_dimension[1], _Pimpl.MaxTileSize, _Pimpl.m_borderWidth, 0);
-            this._TitleNumPerDimensionZeroLevel.Z = PeOctreeM.GetTileNumPerLevel(_Pimpl.m_dimension[2], _Pimpl.MaxTileSize, _Pimpl.m_borderWidth, 0);
+            this._TitleNumPerDimensionZeroLevel.X = GetTileNumPerLevel(_Pimpl.m_dimension[0], _Pimpl.MaxTileSize, _Pimpl.m_borderWidth, 0);
+            this._TitleNumPerDimensionZeroLevel.Y = GetTileNumPerLevel(_Pimpl.m_dimension[1], _Pimpl.MaxTileSize, _Pimpl.m_borderWidth, 0);
+            this._TitleNumPerDimensionZeroLevel.Z = GetTileNumPerLevel(_Pimpl.m_dimension[2], _Pimpl.MaxTileSize, _Pimpl.m_borderWidth, 0);
         }
 
         public SVec3i32 TitleNumPerDimensionZeroLevel
@@ -250,13 +248,13 @@ namespace Valnelio.Vector
             System.Collections.Generic.List<OctreeValue> octreeValueList = new System.Collections.Generic.List<OctreeValue>();
             if (level >= 0 && level <= _Pimpl.m_octreeLevel)
             {
-                int NValue = 0;
+                int fileID = 0;
                 // Adds up the counts of the coarser levels to find the first id of the requested
                 // level.
                 for (int octreeLevel = _Pimpl.m_octreeLevel; octreeLevel > level; --octreeLevel)
-                    NValue += _Pimpl.m_nodeNumPerLevel[octreeLevel];
+                    fileID += _Pimpl.m_nodeNumPerLevel[octreeLevel];
                 for (int index = 0; index < _Pimpl.m_nodeNumPerLevel[level]; ++index)
-                    octreeValueList.Add(_Pimpl._NodeArray[NValue++].OctreeValue);
+                    octreeValueList.Add(_Pimpl._NodeArray[fileID++].OctreeValue);
             }
             return octreeValueList;
         }
@@ -297,49 +295,49 @@ namespace Valnelio.Vector
             rslt.Add(nodeByFileId.OctreeValue);
             if (faceT == FACE.LEFT_FACE || faceT == FACE.RIGHT_FACE)
             {
-                OctreeValue octreeValue1 = getNeighborhoodFileID(fileID, FACE.LEFT_FACE);
-                while (octreeValue1.FileId != -1)
+                OctreeValue left = getNeighborhoodFileID(fileID, FACE.LEFT_FACE);
+                while (left.FileId != -1)
                 {
                     // Neighbours on the negative side are inserted at the front, so the list stays
                     // in axis order.
-                    rslt.Insert(0, octreeValue1);
-                    octreeValue1 = getNeighborhoodFileID(octreeValue1.FileId, FACE.LEFT_FACE);
+                    rslt.Insert(0, left);
+                    left = getNeighborhoodFileID(left.FileId, FACE.LEFT_FACE);
                 }
-                OctreeValue octreeValue2 = getNeighborhoodFileID(fileID, FACE.RIGHT_FACE);
-                while (octreeValue2.FileId != -1)
+                OctreeValue right = getNeighborhoodFileID(fileID, FACE.RIGHT_FACE);
+                while (right.FileId != -1)
                 {
-                    rslt.Add(octreeValue2);
-                    octreeValue2 = getNeighborhoodFileID(octreeValue2.FileId, FACE.RIGHT_FACE);
+                    rslt.Add(right);
+                    right = getNeighborhoodFileID(right.FileId, FACE.RIGHT_FACE);
                 }
             }
             if (faceT == FACE.TOP_FACE || faceT == FACE.BOTTOM_FACE)
             {
-                OctreeValue octreeValue1 = getNeighborhoodFileID(fileID, FACE.BOTTOM_FACE);
-                while (octreeValue1.FileId != -1)
+                OctreeValue bottom = getNeighborhoodFileID(fileID, FACE.BOTTOM_FACE);
+                while (bottom.FileId != -1)
                 {
-                    rslt.Insert(0, octreeValue1);
-                    octreeValue1 = getNeighborhoodFileID(octreeValue1.FileId, FACE.BOTTOM_FACE);
+                    rslt.Insert(0, bottom);
+                    bottom = getNeighborhoodFileID(bottom.FileId, FACE.BOTTOM_FACE);
                 }
-                OctreeValue octreeValue2 = getNeighborhoodFileID(fileID, FACE.TOP_FACE);
-                while (octreeValue2.FileId != -1)
+                OctreeValue top = getNeighborhoodFileID(fileID, FACE.TOP_FACE);
+                while (top.FileId != -1)
                 {
-                    rslt.Add(octreeValue2);
-                    octreeValue2 = getNeighborhoodFileID(octreeValue2.FileId, FACE.TOP_FACE);
+                    rslt.Add(top);
+                    top = getNeighborhoodFileID(top.FileId, FACE.TOP_FACE);
                 }
             }
             if (faceT != FACE.FRONT_FACE && faceT != FACE.BACK_FACE)
                 return;
-            OctreeValue octreeValue3 = getNeighborhoodFileID(fileID, FACE.BACK_FACE);
-            while (octreeValue3.FileId != -1)
+            OctreeValue back = getNeighborhoodFileID(fileID, FACE.BACK_FACE);
+            while (back.FileId != -1)
             {
-                rslt.Insert(0, octreeValue3);
-                octreeValue3 = getNeighborhoodFileID(octreeValue3.FileId, FACE.BACK_FACE);
+                rslt.Insert(0, back);
+                back = getNeighborhoodFileID(back.FileId, FACE.BACK_FACE);
             }
-            OctreeValue octreeValue4 = getNeighborhoodFileID(fileID, FACE.FRONT_FACE);
-            while (octreeValue4.FileId != -1)
+            OctreeValue front = getNeighborhoodFileID(fileID, FACE.FRONT_FACE);
+            while (front.FileId != -1)
             {
-                rslt.Add(octreeValue4);
-                octreeValue4 = getNeighborhoodFileID(octreeValue4.FileId, FACE.FRONT_FACE);
+                rslt.Add(front);
+                front = getNeighborhoodFileID(front.FileId, FACE.FRONT_FACE);
             }
         }
 
@@ -354,57 +352,45 @@ namespace Valnelio.Vector
             OctreeNode nodeByFileId = GetNodeByFileID(fileID);
             if (nodeByFileId == null || nodeByFileId.Parent == null)
                 return octreeValue;
-            SBox3i32 tilePos1 = nodeByFileId.OctreeValue.TilePos;
-            SBox3i32 tilePos2 = nodeByFileId.OctreeValue.TilePos;
+            SBox3i32 tilePos = nodeByFileId.OctreeValue.TilePos;
+            SBox3i32 neighbourPos = nodeByFileId.OctreeValue.TilePos;
             int octreeCurrLevel = nodeByFileId.OctreeValue.OctreeCurrLevel;
-            int minX = tilePos1.MinX;
-            int minY = tilePos1.MinY;
-            int minZ = tilePos1.MinZ;
-            int maxX = tilePos1.MaxX;
-            int maxY = tilePos1.MaxY;
-            int maxZ = tilePos1.MaxZ;
+            int minX = tilePos.MinX;
+            int minY = tilePos.MinY;
+            int minZ = tilePos.MinZ;
+            int maxX = tilePos.MaxX;
+            int maxY = tilePos.MaxY;
+            int maxZ = tilePos.MaxZ;
             // Step and border scale by 2^level so the shift matches this node's level. With tile
             // 64, border 1 and level 1, the shift is 128-2 = 126.
-            int num = (int)Math.Pow(2.0, octreeCurrLevel);
-            int borderWidth = _Pimpl.m_borderWidth * num;
+            int scale = (int)Math.Pow(2.0, octreeCurrLevel);
+            int borderWidth = _Pimpl.m_borderWidth * scale;
             SVec3i32 stepLength = new SVec3i32();
-            stepLength[0] = _Pimpl.MaxTileSize * num;
-            stepLength[1] = _Pimpl.MaxTileSize * num;
-            stepLength[2] = _Pimpl.MaxTileSize * num;
+            stepLength[0] = _Pimpl.MaxTileSize * scale;
+            stepLength[1] = _Pimpl.MaxTileSize * scale;
+            stepLength[2] = _Pimpl.MaxTileSize * scale;
             switch (faceT)
             {
                 case FACE.LEFT_FACE:
-                    int x1 = minX - (stepLength[0] - borderWidth);
-                    int x2 = maxX - (stepLength[0] - borderWidth);
-                    tilePos2.SetBounds(x1, minY, minZ, x2, maxY, maxZ);
+                    neighbourPos.SetBounds(minX - (stepLength[0] - borderWidth), minY, minZ, maxX - (stepLength[0] - borderWidth), maxY, maxZ);
                     break;
                 case FACE.RIGHT_FACE:
-                    int x3 = minX + (stepLength[0] - borderWidth);
-                    int x4 = maxX + (stepLength[0] - borderWidth);
-                    tilePos2.SetBounds(x3, minY, minZ, x4, maxY, maxZ);
+                    neighbourPos.SetBounds(minX + (stepLength[0] - borderWidth), minY, minZ, maxX + (stepLength[0] - borderWidth), maxY, maxZ);
                     break;
                 case FACE.FRONT_FACE:
-                    int z1 = minZ + (stepLength[2] - borderWidth);
-                    int z2 = maxZ + (stepLength[2] - borderWidth);
-                    tilePos2.SetBounds(minX, minY, z1, maxX, maxY, z2);
+                    neighbourPos.SetBounds(minX, minY, minZ + (stepLength[2] - borderWidth), maxX, maxY, maxZ + (stepLength[2] - borderWidth));
                     break;
                 case FACE.BACK_FACE:
-                    int z3 = minZ - (stepLength[2] - borderWidth);
-                    int z4 = maxZ - (stepLength[2] - borderWidth);
-                    tilePos2.SetBounds(minX, minY, z3, maxX, maxY, z4);
+                    neighbourPos.SetBounds(minX, minY, minZ - (stepLength[2] - borderWidth), maxX, maxY, maxZ - (stepLength[2] - borderWidth));
                     break;
                 case FACE.TOP_FACE:
-                    int y1 = minY + (stepLength[1] - borderWidth);
-                    int y2 = maxY + (stepLength[1] - borderWidth);
-                    tilePos2.SetBounds(minX, y1, minZ, maxX, y2, maxZ);
+                    neighbourPos.SetBounds(minX, minY + (stepLength[1] - borderWidth), minZ, maxX, maxY + (stepLength[1] - borderWidth), maxZ);
                     break;
                 case FACE.BOTTOM_FACE:
-                    int y3 = minY - (stepLength[1] - borderWidth);
-                    int y4 = maxY - (stepLength[1] - borderWidth);
-                    tilePos2.SetBounds(minX, y3, minZ, maxX, y4, maxZ);
+                    neighbourPos.SetBounds(minX, minY - (stepLength[1] - borderWidth), minZ, maxX, maxY - (stepLength[1] - borderWidth), maxZ);
                     break;
             }
-            GetNodeByDimPos(_Pimpl._OctreeRoot, tilePos2, out nodeByFileId);
+            GetNodeByDimPos(_Pimpl._OctreeRoot, neighbourPos, out nodeByFileId);
             if (nodeByFileId != null)
                 return nodeByFileId.OctreeValue;
             return octreeValue;
@@ -447,11 +433,11 @@ namespace Valnelio.Vector
             {
             }
 
-            internal CPeOctreeMP(SVec3i32 dim, SVec3i32 tileSize, int boderM)
+            internal CPeOctreeMP(SVec3i32 dim, SVec3i32 tileSize, int borderWidth)
             {
                 this.m_dimension = dim;
                 this.m_tileSize = tileSize;
-                this.m_borderWidth = boderM;
+                this.m_borderWidth = borderWidth;
             }
 
             #endregion
@@ -465,34 +451,34 @@ namespace Valnelio.Vector
             /// </summary>
             internal void InitClass()
             {
-                this.m_octreeLevel = PeOctreeM.CalculateOctreeLevel(this.m_dimension, this.m_tileSize, this.m_borderWidth);
+                this.m_octreeLevel = CalculateOctreeLevel(this.m_dimension, this.m_tileSize, this.m_borderWidth);
                 this.m_nodeNumPerLevel = new int[this.m_octreeLevel + 1];
                 this._OctreeRoot = new OctreeNode();
-                SVec3i32 dimPos = new SVec3i32(0, 0, 0);
-                SVec3i32 index = new SVec3i32();
+                SVec3i32 origin = new SVec3i32(0, 0, 0);
+                SVec3i32 rootMax = new SVec3i32();
                 // The root box edge is the cube span at the top level for the largest tile edge,
                 // and it may go past the volume.
-                index.X = PeOctreeM.GetTileStepOfLevel(this.MaxTileSize, this.m_octreeLevel, this.m_borderWidth);
-                index.Y = index.X;
-                index.Z = index.X;
-                this._OctreeRoot.OctreeValue.SetValue(dimPos, index, this.m_octreeLevel, 0);
+                rootMax.X = GetTileStepOfLevel(this.MaxTileSize, this.m_octreeLevel, this.m_borderWidth);
+                rootMax.Y = rootMax.X;
+                rootMax.Z = rootMax.X;
+                this._OctreeRoot.OctreeValue.SetValue(origin, rootMax, this.m_octreeLevel, 0);
                 this._OctreeRoot.CreateChild(this.MaxTileSize, this.m_borderWidth, this.m_dimension);
                 for (int level = this.m_octreeLevel; level >= 0; --level)
                 {
-                    int perLevel1 = PeOctreeM.GetTileNumPerLevel(this.m_dimension.X, this.MaxTileSize, this.m_borderWidth, level);
-                    int perLevel2 = PeOctreeM.GetTileNumPerLevel(this.m_dimension.Y, this.MaxTileSize, this.m_borderWidth, level);
-                    int perLevel3 = PeOctreeM.GetTileNumPerLevel(this.m_dimension.Z, this.MaxTileSize, this.m_borderWidth, level);
-                    this.m_nodeNumPerLevel[level] = perLevel1 * perLevel2 * perLevel3;
+                    int tilesX = GetTileNumPerLevel(this.m_dimension.X, this.MaxTileSize, this.m_borderWidth, level);
+                    int tilesY = GetTileNumPerLevel(this.m_dimension.Y, this.MaxTileSize, this.m_borderWidth, level);
+                    int tilesZ = GetTileNumPerLevel(this.m_dimension.Z, this.MaxTileSize, this.m_borderWidth, level);
+                    this.m_nodeNumPerLevel[level] = tilesX * tilesY * tilesZ;
                 }
                 int[] fileID = new int[this.m_octreeLevel + 1];
                 // Ids are handed out from the top level down. Each level's first id is the
                 // previous level's first id plus that level's count.
                 fileID[this.m_octreeLevel] = 0;
                 this.m_octreeNodeNum = 0;
-                for (int index1 = this.m_octreeLevel - 1; index1 >= 0; --index1)
+                for (int level = this.m_octreeLevel - 1; level >= 0; --level)
                 {
-                    fileID[index1] = fileID[index1 + 1] + this.m_nodeNumPerLevel[index1 + 1];
-                    this.m_octreeNodeNum += this.m_nodeNumPerLevel[index1 + 1];
+                    fileID[level] = fileID[level + 1] + this.m_nodeNumPerLevel[level + 1];
+                    this.m_octreeNodeNum += this.m_nodeNumPerLevel[level + 1];
                 }
                 // Adds level 0, which the loop above skipped.
                 this.m_octreeNodeNum += this.m_nodeNumPerLevel[0];
@@ -522,23 +508,23 @@ namespace Valnelio.Vector
                 stepLength[2] = tileSize[2] * scale;
                 SVec3i32 endPos = new SVec3i32();
                 SVec3i32 startPos = new SVec3i32();
-                for (int index1 = 0; index1 < 2; ++index1)
+                for (int z = 0; z < 2; ++z)
                 {
                     // The second child on an axis starts one step minus the scaled border later,
                     // so it overlaps the first.
-                    startPos.Z = dimPos.Z + stepLength.Z * index1 - scaledBorder * index1;
+                    startPos.Z = dimPos.Z + stepLength.Z * z - scaledBorder * z;
                     // The test compares against the unscaled border at every level.
-                    if (startPos.Z >= dimension.Z - borderW && index1 != 0)
+                    if (startPos.Z >= dimension.Z - borderW && z != 0)
                         break;
-                    for (int index2 = 0; index2 < 2; ++index2)
+                    for (int y = 0; y < 2; ++y)
                     {
-                        startPos.Y = dimPos.Y + stepLength.Y * index2 - scaledBorder * index2;
-                        if (startPos.Y >= dimension.Y - borderW && index2 != 0)
+                        startPos.Y = dimPos.Y + stepLength.Y * y - scaledBorder * y;
+                        if (startPos.Y >= dimension.Y - borderW && y != 0)
                             break;
-                        for (int index3 = 0; index3 < 2; ++index3)
+                        for (int x = 0; x < 2; ++x)
                         {
-                            startPos.X = dimPos.X + stepLength.X * index3 - scaledBorder * index3;
-                            if (startPos.X >= dimension.X - borderW && index3 != 0)
+                            startPos.X = dimPos.X + stepLength.X * x - scaledBorder * x;
+                            if (startPos.X >= dimension.X - borderW && x != 0)
                             {
                                 break;
                             }
@@ -553,7 +539,7 @@ namespace Valnelio.Vector
                                     endPos.Z = startPos.Z + stepLength.Z - (hasBorder ? scale : 1);
                                     octreeNode.OctreeValue.SetValue(startPos, endPos, level, 0);
                                     ++nodeNumPerLevel[level];
-                                    parentPtr[index3 + index2 * 2 + index1 * 4] = octreeNode;
+                                    parentPtr[x + y * 2 + z * 4] = octreeNode;
                                 }
                                 else
                                 {
@@ -563,7 +549,7 @@ namespace Valnelio.Vector
                                     endPos.Y = startPos.Y + stepLength.Y - (hasBorder ? scale : 1);
                                     endPos.Z = startPos.Z + stepLength.Z - (hasBorder ? scale : 1);
                                     octreeNode.OctreeValue.SetValue(startPos, endPos, level, 0);
-                                    parentPtr[index3 + index2 * 2 + index1 * 4] = octreeNode;
+                                    parentPtr[x + y * 2 + z * 4] = octreeNode;
                                     ++nodeNumPerLevel[level];
                                     this.CreateOctreeNode(level - 1, startPos, octreeNode, nodeNumPerLevel, borderW, tileSize, dimension);
                                 }
@@ -588,9 +574,8 @@ namespace Valnelio.Vector
                     if (parentPtr[index] != null)
                         this.SetOctreeNodeFileID(parentPtr[index], fileID, nodeArray);
                 }
-                OctreeValue octreeValue = parentPtr.OctreeValue;
                 // fileID holds the next free id for each level, and it is incremented here.
-                octreeValue.FileId = fileID[parentPtr.OctreeValue.OctreeCurrLevel]++;
+                parentPtr.OctreeValue.FileId = fileID[parentPtr.OctreeValue.OctreeCurrLevel]++;
                 nodeArray[parentPtr.OctreeValue.FileId] = parentPtr;
             }
 
