@@ -18,68 +18,67 @@ namespace Valnelio.Vector
         {
             //data
             internal int[] m_nodeNumPerLevel;
-            internal int m_octreeLevel = 0;             // 八叉树的层数
-            internal int m_octreeNodeNum = 0;           // 八叉树结点的总个数
+            internal int m_quadTreeLevel = 0;           // 四叉树的层数
+            internal int m_quadTreeNodeNum = 0;         // 四叉树结点的总个数
             internal QuadTreeNode[] _NodeArray;
             internal QuadTreeNode _QuadTreeRoot;
             internal SVec2i32 m_tileSize = new SVec2i32(64, 64);
             internal SVec2i32 m_dimension = new SVec2i32(64, 64);
-            internal int m_borderWidth = 1 * 1;
+            internal int m_borderWidth = 1;
             internal CPeQuadTreeMP() { }
             // node data
-            internal CPeQuadTreeMP(SVec2i32 dim,SVec2i32 tileSize,int boderM)
+            internal CPeQuadTreeMP(SVec2i32 dim,SVec2i32 tileSize,int borderWidth)
             {
                 m_dimension = dim;
                 m_tileSize = tileSize;
-                m_borderWidth = boderM;
+                m_borderWidth = borderWidth;
             }
             // real process 
             internal void InitClass()
             {
                 // level
-                m_octreeLevel = PeQuadTreeM.CalculateQuadTreeLevel(m_dimension,m_tileSize,m_borderWidth);
-                // Indexed by level from 0 to m_octreeLevel, so it needs level + 1 slots.
-                m_nodeNumPerLevel = new int[m_octreeLevel + 1];
+                m_quadTreeLevel = CalculateQuadTreeLevel(m_dimension,m_tileSize,m_borderWidth);
+                // Indexed by level from 0 to m_quadTreeLevel, so it needs level + 1 slots.
+                m_nodeNumPerLevel = new int[m_quadTreeLevel + 1];
                 // root node 
                 _QuadTreeRoot = new QuadTreeNode();
 
-                SVec2i32 _originPos = new SVec2i32(0, 0);
-                SVec2i32 _tilePos;
-                _tilePos = new SVec2i32();
+                SVec2i32 originPos = new SVec2i32(0, 0);
+                SVec2i32 rootMax = new SVec2i32();
 
                 // The root is square, with an inclusive extent measured from the origin. It spans
                 // the largest tile axis scaled to the top level.
-                _tilePos.X = PeQuadTreeM.GetTileStepOfLevel(MaxTileSize,m_octreeLevel,m_borderWidth);
-                _tilePos.Y = _tilePos.X;
-                _QuadTreeRoot.QuadTreeValue.SetValue(_originPos, _tilePos,m_octreeLevel,0);
+                rootMax.X = GetTileStepOfLevel(MaxTileSize,m_quadTreeLevel,m_borderWidth);
+                rootMax.Y = rootMax.X;
+                _QuadTreeRoot.QuadTreeValue.SetValue(originPos, rootMax,m_quadTreeLevel,0);
                 // This fills in the child tiles beneath the root. The count per level below is
                 // computed separately from the dimension, not from the nodes created.
                 _QuadTreeRoot.CreateChild(MaxTileSize,m_borderWidth,m_dimension);
                 // caculate origin node count
-                for (int currLevel = m_octreeLevel; currLevel >= 0; currLevel--)
+                for (int currLevel = m_quadTreeLevel; currLevel >= 0; currLevel--)
                 {
-                    int titleNumX = PeQuadTreeM.GetTileNumPerLevel(m_dimension.X, MaxTileSize, m_borderWidth, currLevel);
-                    int titleNumY = PeQuadTreeM.GetTileNumPerLevel(m_dimension.Y, MaxTileSize, m_borderWidth, currLevel);
+                    int tileNumX = GetTileNumPerLevel(m_dimension.X, MaxTileSize, m_borderWidth, currLevel);
+                    int tileNumY = GetTileNumPerLevel(m_dimension.Y, MaxTileSize, m_borderWidth, currLevel);
 
                     // The count is a product of the per-axis tile counts, so it assumes every
                     // level is a full rectangular grid of nodes.
-                    m_nodeNumPerLevel[currLevel] = titleNumX * titleNumY;
+                    m_nodeNumPerLevel[currLevel] = tileNumX * tileNumY;
                 }
                 // caculate total node count , totally node of sum curr and previous level
-                int[] fileId = new int[m_octreeLevel + 1];
+                int[] fileId = new int[m_quadTreeLevel + 1];
                 // File ids start at the top level. Level L starts after all nodes of every level
                 // above it, so the root gets id 0 and level 0 comes last.
-                fileId[m_octreeLevel] = 0;
-                m_octreeNodeNum = 0;
-                for (int currLevel = m_octreeLevel - 1; currLevel >= 0; currLevel--)
+                fileId[m_quadTreeLevel] = 0;
+                m_quadTreeNodeNum = 0;
+                for (int currLevel = m_quadTreeLevel - 1; currLevel >= 0; currLevel--)
                 {
                     fileId[currLevel] = fileId[currLevel + 1] + m_nodeNumPerLevel[currLevel + 1];
-                    m_octreeNodeNum += m_nodeNumPerLevel[currLevel + 1];
+                    m_quadTreeNodeNum += m_nodeNumPerLevel[currLevel + 1];
                 }
                 // The loop added every level above 0, and this adds level 0 itself.
-                m_octreeNodeNum += m_nodeNumPerLevel[0];
+                m_quadTreeNodeNum += m_nodeNumPerLevel[0];
                 // create total node array
-                _NodeArray = new QuadTreeNode[m_octreeNodeNum];
+                _NodeArray = new QuadTreeNode[m_quadTreeNodeNum];
                 // from quadtree to node array
                 SetQuadTreeNodeFileID(_QuadTreeRoot,fileId,_NodeArray);
             }
@@ -242,7 +241,7 @@ namespace Valnelio.Vector
             return levelMax;
         }
         /// <summary>
-        /// colume number of titles
+        /// colume number of tiles
         /// </summary>
         /// <param name="dim">global dimension</param>
         /// <param name="tile">tile size of level zero</param>
@@ -303,15 +302,15 @@ namespace Valnelio.Vector
         }
         #endregion
 
-        PeQuadTreeM.CPeQuadTreeMP _Pimpl;
+        CPeQuadTreeMP _Pimpl;
         public PeQuadTreeM()
         {
-            _Pimpl = new PeQuadTreeM.CPeQuadTreeMP();
+            _Pimpl = new CPeQuadTreeMP();
         }
         // 构造函数
         public PeQuadTreeM(SVec2i32 dim,SVec2i32 tileSize,int boderM)
         {
-            _Pimpl = new PeQuadTreeM.CPeQuadTreeMP(dim, tileSize, boderM);
+            _Pimpl = new CPeQuadTreeMP(dim, tileSize, boderM);
         }
 
         public QuadTreeNode Root { get { return _Pimpl._QuadTreeRoot; } }
@@ -342,11 +341,11 @@ namespace Valnelio.Vector
         // three accessors
         private SVec2i32 _TitleNumPerDimensionZeroLevel;
         public SVec2i32 TitleNumPerDimensionZeroLevel { get { return _TitleNumPerDimensionZeroLevel; } }
-        public int QuadTreeNodeNum { get { return _Pimpl.m_octreeNodeNum; } }
-        public int QuadTreeLevel { get { return _Pimpl.m_octreeLevel; } }
+        public int QuadTreeNodeNum { get { return _Pimpl.m_quadTreeNodeNum; } }
+        public int QuadTreeLevel { get { return _Pimpl.m_quadTreeLevel; } }
         public QuadTreeValue GetItemByFileID(int fileID)
         {
-            if (fileID >= 0 && fileID < _Pimpl.m_octreeNodeNum)
+            if (fileID >= 0 && fileID < _Pimpl.m_quadTreeNodeNum)
             {
                 // Returns a new value built from the stored node's fields. An out-of-range id
                 // yields a default value instead of throwing.
@@ -356,18 +355,18 @@ namespace Valnelio.Vector
         }
         private QuadTreeNode GetNodeByFileID(int fileID)
         {
-            if (fileID >= 0 && fileID < _Pimpl.m_octreeNodeNum)
+            if (fileID >= 0 && fileID < _Pimpl.m_quadTreeNodeNum)
             {
                 return _Pimpl._NodeArray[fileID];
             }
             return null;
         }
-        private  void GetNodeByDimPos(QuadTreeNode treePtr, SBox2i32 titlePos, out QuadTreeNode node)
+        private  void GetNodeByDimPos(QuadTreeNode treePtr, SBox2i32 tilePos, out QuadTreeNode node)
         {
             node = null;
             if (treePtr != null)
             {
-                if (treePtr.QuadTreeValue.TilePos == titlePos)
+                if (treePtr.QuadTreeValue.TilePos == tilePos)
                 {
                     node = treePtr;
                     return;
@@ -383,9 +382,9 @@ namespace Valnelio.Vector
                     {
                         // Descends into the first child that the box relates to and commits to it.
                         // If the match lies under another child, null is returned.
-                        if (titlePos.IsInside(child.QuadTreeValue.TilePos))
+                        if (tilePos.IsInside(child.QuadTreeValue.TilePos))
                         {
-                            GetNodeByDimPos(child, titlePos,out node);
+                            GetNodeByDimPos(child, tilePos,out node);
                             return;
                         }
                     }
@@ -408,12 +407,12 @@ namespace Valnelio.Vector
         public List<QuadTreeValue> GetItemByLevel(int level)
         {
             System.Collections.Generic.List<QuadTreeValue> itemList = new List<QuadTreeValue>();
-            if (level >= 0 && level <= _Pimpl.m_octreeLevel)
+            if (level >= 0 && level <= _Pimpl.m_quadTreeLevel)
             {
                 int i = 0;
                 // The nodes of one level are contiguous in the array, after every level above it.
                 // Skipping those counts gives the level's first index.
-                for (int j = _Pimpl.m_octreeLevel; j > level; j--)
+                for (int j = _Pimpl.m_quadTreeLevel; j > level; j--)
                 {
                     i += _Pimpl.m_nodeNumPerLevel[j];
                 }
@@ -496,7 +495,7 @@ namespace Valnelio.Vector
             {
                 return retItem;
             }
-            QuadTreeNode parentNode = thisNode.Parent;
+            QuadTreeNode neighbourNode;
             SBox2i32 thisTilePos = thisNode.QuadTreeValue.TilePos;
             SBox2i32 targetTilePos = thisNode.QuadTreeValue.TilePos;
             int currLevel = thisNode.QuadTreeValue.QuadTreeCurrLevel;
@@ -505,12 +504,11 @@ namespace Valnelio.Vector
             int y0 = thisTilePos.MinY;
             int x1 = thisTilePos.MaxX;
             int y1 = thisTilePos.MaxY;
-            int trueValuePyramid = (int)Math.Pow(2, currLevel);
-            int withBorderPyramid = _Pimpl.m_borderWidth * trueValuePyramid;
-            SVec3i32 boundingWithoutBorder;
-            boundingWithoutBorder = new SVec3i32();
-            boundingWithoutBorder[0] = _Pimpl.MaxTileSize * trueValuePyramid;
-            boundingWithoutBorder[1] = _Pimpl.MaxTileSize * trueValuePyramid;
+            int scale = (int)Math.Pow(2, currLevel);
+            int scaledBorder = _Pimpl.m_borderWidth * scale;
+            SVec3i32 stepLength = new SVec3i32();
+            stepLength[0] = _Pimpl.MaxTileSize * scale;
+            stepLength[1] = _Pimpl.MaxTileSize * scale;
 
             switch (faceT)
             {
@@ -518,35 +516,33 @@ namespace Valnelio.Vector
                 case FACE.RIGHT_FACE:
                     // A neighbour is offset by the scaled tile width minus the scaled border, the
                     // same step CreateQuadTreeNode uses between siblings.
-                    x0 = x0 + boundingWithoutBorder[0] - withBorderPyramid;
-                    x1 = x1 + boundingWithoutBorder[0] - withBorderPyramid;
+                    x0 = x0 + stepLength[0] - scaledBorder;
+                    x1 = x1 + stepLength[0] - scaledBorder;
                     targetTilePos.SetBounds(x0, y0, x1, y1);
                     break;
                 //left
                 case FACE.LEFT_FACE:
-                    x0 = x0 - boundingWithoutBorder[0] + withBorderPyramid;
-                    x1 = x1 - boundingWithoutBorder[0] + withBorderPyramid;
+                    x0 = x0 - stepLength[0] + scaledBorder;
+                    x1 = x1 - stepLength[0] + scaledBorder;
                     targetTilePos.SetBounds(x0, y0, x1, y1);
                     break;
                 //top
                 case FACE.TOP_FACE:
-                    y0 = y0 + boundingWithoutBorder[1] - withBorderPyramid;
-                    y1 = y1 + boundingWithoutBorder[1] - withBorderPyramid;
+                    y0 = y0 + stepLength[1] - scaledBorder;
+                    y1 = y1 + stepLength[1] - scaledBorder;
                     targetTilePos.SetBounds(x0, y0, x1, y1);
                     break;
                 //bottom
                 case FACE.BOTTOM_FACE:
-                    y0 = y0 - boundingWithoutBorder[1] + withBorderPyramid;
-                    y1 = y1 - boundingWithoutBorder[1] + withBorderPyramid;
+                    y0 = y0 - stepLength[1] + scaledBorder;
+                    y1 = y1 - stepLength[1] + scaledBorder;
                     targetTilePos.SetBounds(x0, y0, x1, y1);
                     break;
             }
-            // parentNode is reused here as the output of the search; its earlier value is
-            // overwritten.
-            GetNodeByDimPos(_Pimpl._QuadTreeRoot, targetTilePos, out parentNode);
-            if (parentNode != null)
+            GetNodeByDimPos(_Pimpl._QuadTreeRoot, targetTilePos, out neighbourNode);
+            if (neighbourNode != null)
             {
-                return parentNode.QuadTreeValue;
+                return neighbourNode.QuadTreeValue;
             }
             return retItem;
         }
@@ -555,7 +551,7 @@ namespace Valnelio.Vector
         {
             // This range check compares the level against the node count, not against the level
             // count.
-            if (level < 0 || level > _Pimpl.m_octreeNodeNum)
+            if (level < 0 || level > _Pimpl.m_quadTreeNodeNum)
             {
                 return false;
             }
@@ -565,10 +561,10 @@ namespace Valnelio.Vector
             }
 
             List<QuadTreeValue> itemAll = GetItemByLevel(level);
-            int titleNums = GetTileNumPerLevel(_Pimpl.m_dimension.Y,_Pimpl.MaxTileSize,_Pimpl.m_borderWidth,level);
+            int tileNums = GetTileNumPerLevel(_Pimpl.m_dimension.Y,_Pimpl.MaxTileSize,_Pimpl.m_borderWidth,level);
             // get colume
             itemList.Clear();
-            QuadTreeValue q = null;
+            QuadTreeValue template = null;
             foreach(var item in itemAll)
             {
                 // The first tile at this level whose X range contains the slice is taken as the
@@ -577,17 +573,17 @@ namespace Valnelio.Vector
                 {
                     if(sliceIdX <= item.TilePos.MaxX)
                     {
-                        q = item;
+                        template = item;
                         break;
                     }
                 }
             }
-            if(q == null)
+            if(template == null)
             {
                 return false;
             }
-            SBox2i32 tilePos = q.TilePos;
-            for (int i = 0; i < titleNums; i ++)
+            SBox2i32 tilePos = template.TilePos;
+            for (int i = 0; i < tileNums; i ++)
             {
                 // Each row's Y range is rebuilt from the same formulas used to lay out tiles. Only
                 // tiles whose box matches exactly are collected, in row order.
@@ -607,7 +603,7 @@ namespace Valnelio.Vector
         // 列 row
         public bool GetItemByYSliceId(int level, int sliceIdY, List<QuadTreeValue> itemList)
         {
-            if (level < 0 || level > _Pimpl.m_octreeNodeNum)
+            if (level < 0 || level > _Pimpl.m_quadTreeNodeNum)
             {
                 return false;
             }
@@ -616,10 +612,10 @@ namespace Valnelio.Vector
                 return false;
             }
             List<QuadTreeValue> itemAll = GetItemByLevel(level);
-            int titleNums = GetTileNumPerLevel(_Pimpl.m_dimension.X, _Pimpl.MaxTileSize, _Pimpl.m_borderWidth, level);
+            int tileNums = GetTileNumPerLevel(_Pimpl.m_dimension.X, _Pimpl.MaxTileSize, _Pimpl.m_borderWidth, level);
             // get colume
             itemList.Clear();
-            QuadTreeValue q = null;
+            QuadTreeValue template = null;
             foreach (var item in itemAll)
             {
                 // Picks the first tile whose Y range holds the slice, so its Y bounds are kept
@@ -628,17 +624,17 @@ namespace Valnelio.Vector
                 {
                     if (sliceIdY <= item.TilePos.MaxY)
                     {
-                        q = item;
+                        template = item;
                         break;
                     }
                 }
             }
-            if (q == null)
+            if (template == null)
             {
                 return false;
             }
-            SBox2i32 tilePos = q.TilePos;
-            for (int i = 0; i < titleNums; i++)
+            SBox2i32 tilePos = template.TilePos;
+            for (int i = 0; i < tileNums; i++)
             {
                 // Each column's X range is rebuilt in turn. Tiles that match exactly are appended
                 // from left to right.

@@ -60,13 +60,13 @@ namespace Valnelio.Vector
             int childLod = this._QuadTreeValue.QuadTreeCurrLevel - 1;
 
             SVec2i32 basePos = this._QuadTreeValue.TilePos.Min;
-            SVec2i32 strat = new SVec2i32(0, 0);
+            SVec2i32 start = new SVec2i32(0, 0);
             SVec2i32 end = new SVec2i32(0, 0);
 
             for (int i = 0; i < 2; i++)
             {
-                strat.Y = PeQuadTreeM.GetPosStart(tile, childLod, border, i);
-                if (strat.Y + basePos.Y >= dim.Y - border)
+                start.Y = PeQuadTreeM.GetPosStart(tile, childLod, border, i);
+                if (start.Y + basePos.Y >= dim.Y - border)
                 {
                     // Returning rather than breaking is fine here: if the first row starts past
                     // the edge, the second row lies further out too.
@@ -75,8 +75,8 @@ namespace Valnelio.Vector
                 end.Y = PeQuadTreeM.GetPosEnd(tile, childLod, border, i);
                 for (int j = 0; j < 2; j++)
                 {
-                    strat.X = PeQuadTreeM.GetPosStart(tile, childLod, border, j);
-                    if (strat.X + basePos.X >= dim.X - border)
+                    start.X = PeQuadTreeM.GetPosStart(tile, childLod, border, j);
+                    if (start.X + basePos.X >= dim.X - border)
                     {
                         // Break skips only this row's second column; the next row is still tried.
                         break;
@@ -84,7 +84,7 @@ namespace Valnelio.Vector
                     end.X = PeQuadTreeM.GetPosEnd(tile, childLod, border, j);
 
 
-                    QuadTreeNode childNode = new QuadTreeNode(new QuadTreeValue(new SBox2i32(strat+ basePos, end + basePos),
+                    QuadTreeNode childNode = new QuadTreeNode(new QuadTreeValue(new SBox2i32(start+ basePos, end + basePos),
                                                                               childLod,
                                                                               0));
                     childNode.Parent = this;

@@ -7,7 +7,7 @@ namespace Valnelio.Vector
     public class QuadTreeValue :System.IEquatable<QuadTreeValue> 
     {
         private SBox2i32 m_tilePos =  new SBox2i32(0,0,0,0);
-        private int m_octCurrLevel = -1;
+        private int m_quadCurrLevel = -1;
         private int m_fileID = -1;
 
         public QuadTreeValue()
@@ -17,20 +17,20 @@ namespace Valnelio.Vector
         public QuadTreeValue(SBox2i32 box, int level, int fileID)
         {
             this.m_tilePos = box;
-            this.m_octCurrLevel = level;
+            this.m_quadCurrLevel = level;
             this.m_fileID = fileID;
         }
 
         public void SetValue(SVec2i32 s, SVec2i32 e, int level, int fileID)
         {
             m_tilePos.SetBounds(s[0], s[1], e[0], e[1]);
-            m_octCurrLevel = level;
+            m_quadCurrLevel = level;
             m_fileID = fileID;
         }
         public void SetValue(SBox2i32 box, int level, int fileID)
         {
             m_tilePos = box;
-            m_octCurrLevel = level;
+            m_quadCurrLevel = level;
             m_fileID = fileID;
         }
 
@@ -42,8 +42,8 @@ namespace Valnelio.Vector
 
         public int QuadTreeCurrLevel
         {
-            set { m_octCurrLevel = value; }
-            get { return m_octCurrLevel; }
+            set { m_quadCurrLevel = value; }
+            get { return m_quadCurrLevel; }
         }
         public int FileId
         {
@@ -61,7 +61,7 @@ namespace Valnelio.Vector
             {
                 return false;
             }
-            else if (this.m_octCurrLevel != other.m_octCurrLevel)
+            else if (this.m_quadCurrLevel != other.m_quadCurrLevel)
             {
                 return false;
             }
