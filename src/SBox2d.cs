@@ -390,7 +390,7 @@ namespace Valnelio.Vector
         {
             // Orders boxes by the summed origin distances of their two corners, not by area.
             // Different boxes can compare as 0.
-            return ((((this.Min.Length + this.Max.Length).CompareTo((double)(other.Min.Length + other.Max.Length)))));
+            return (this.Min.Length + this.Max.Length).CompareTo(other.Min.Length + other.Max.Length);
         }
 
         #endregion

@@ -252,7 +252,7 @@ namespace Valnelio.Vector
         {
             // Orders boxes by the sum of their two corner distances from the origin, not by extent
             // or volume. Different boxes can therefore compare as 0.
-            return (((this.Min.Length + this.Max.Length).CompareTo((double)(other.Min.Length + other.Max.Length))));
+            return (this.Min.Length + this.Max.Length).CompareTo(other.Min.Length + other.Max.Length);
         }
         public bool Equals(SBox3f other)
         {

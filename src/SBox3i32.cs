@@ -75,9 +75,8 @@ namespace Valnelio.Vector
                 this.SetBounds(point, point);
             else
             {
-                // Going through double and casting back is exact for any Int32 value.
-                m_min.SetValue((Int32)Math.Min((double)point[0], (double)m_min[0]), (Int32)Math.Min((double)point[1], (double)m_min[1]), (Int32)Math.Min((double)point[2], (double)m_min[2]));
-                m_max.SetValue((Int32)Math.Max((double)point[0], (double)m_max[0]), (Int32)Math.Max((double)point[1], (double)m_max[1]), (Int32)Math.Max((double)point[2], (double)m_max[2]));
+                m_min.SetValue(Math.Min(point[0], m_min[0]), Math.Min(point[1], m_min[1]), Math.Min(point[2], m_min[2]));
+                m_max.SetValue(Math.Max(point[0], m_max[0]), Math.Max(point[1], m_max[1]), Math.Max(point[2], m_max[2]));
             }
         }
         public void ExtendBy(SBox3i32 box)

@@ -39,9 +39,9 @@ namespace Valnelio.Vector
             // vecA is the component of dir2 perpendicular to dir1. The parameter k along line2
             // then comes from projecting the offset vector onto it.
             float[] vecA = new float[] { dir2[0] - (norm_dir1[0] * (dir1[0] * dir2[0] + dir1[1] * dir2[1] + dir1[2] * dir2[2])), dir2[1] - (norm_dir1[1] * (dir1[0] * dir2[0] + dir1[1] * dir2[1] + dir1[2] * dir2[2])), dir2[2] - (norm_dir1[2] * (dir1[0] * dir2[0] + dir1[1] * dir2[1] + dir1[2] * dir2[2])) };
-            float[] vecB = new float[] { (float)(pos2[0] - pos1[0] + norm_dir1[0] * (dir1[0] * pos1[0] + dir1[1] * pos1[1] + dir1[2] * pos1[2])),
-                (float)(pos2[1] - pos1[1] + norm_dir1[1] * (dir1[0] * pos1[0] + dir1[1] * pos1[1] + dir1[2] * pos1[2])),
-                (float)(pos2[2] - pos1[2] + norm_dir1[2] * (dir1[0] * pos1[0] + dir1[1] * pos1[1] + dir1[2] * pos1[2]))};
+            float[] vecB = new float[] { pos2[0] - pos1[0] + norm_dir1[0] * (dir1[0] * pos1[0] + dir1[1] * pos1[1] + dir1[2] * pos1[2]),
+                pos2[1] - pos1[1] + norm_dir1[1] * (dir1[0] * pos1[0] + dir1[1] * pos1[1] + dir1[2] * pos1[2]),
+                pos2[2] - pos1[2] + norm_dir1[2] * (dir1[0] * pos1[0] + dir1[1] * pos1[1] + dir1[2] * pos1[2])};
             var k = -(vecB[0] * vecA[0] + vecB[1] * vecA[1] + vecB[2] * vecA[2]) / (vecA[0] * vecA[0] + vecA[1] * vecA[1] + vecA[2] * vecA[2]);
             ptOnLine2 = line2.Position + line2.Direction * k;
             ptOnThis = this.GetClosestPoint(ptOnLine2);

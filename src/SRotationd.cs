@@ -67,8 +67,8 @@ namespace Valnelio.Vector
             axis = new SVec3d();
             if (quat[3] >= -1 && quat[3] <= 1)
             {
-                radians = (double)Math.Acos(quat[3]) * 2.0;
-                double scale = (double)Math.Sin(radians / 2.0);
+                radians = Math.Acos(quat[3]) * 2.0;
+                double scale = Math.Sin(radians / 2.0);
                 if (scale != 0.0)
                 {
                     axis[0] = quat[0] / scale;
@@ -134,7 +134,7 @@ namespace Valnelio.Vector
         {
             double n;
             double i;
-            n = (double)quat.Length;
+            n = quat.Length;
             i = 1.0 / n;
             quat[0] = -quat[0] * i;
             quat[1] = -quat[1] * i;
@@ -146,7 +146,7 @@ namespace Valnelio.Vector
         {
             double n;
             double i;
-            n = (double)quat.Length;
+            n = quat.Length;
             i = 1.0 / n;
             var res=new SRotationd();
             res.quat[0] = -quat[0] * i;
@@ -173,7 +173,7 @@ namespace Valnelio.Vector
             double tr = m[0, 0] + m[1, 1] + m[2, 2];
             if (tr > 0.0)
             {
-                double s = (double)Math.Sqrt(tr + m[3, 3]);
+                double s = Math.Sqrt(tr + m[3, 3]);
 
                 quat[3] = s * 0.5;
                 s = 0.5 / s;
@@ -193,7 +193,7 @@ namespace Valnelio.Vector
                 int j = (i + 1) % 3;
                 int k = (j + 1) % 3;
 
-                double s = (double)Math.Sqrt(m[i, i] - (m[j, j] + m[k, k]) + m[3, 3]);
+                double s = Math.Sqrt(m[i, i] - (m[j, j] + m[k, k]) + m[3, 3]);
                 quat[i] = s * 0.5;
                 s = 0.5 / s;
 
@@ -205,7 +205,7 @@ namespace Valnelio.Vector
             // Divides by the square root of m[3,3] to undo a uniform scale carried in the
             // homogeneous element.
             if (m[3, 3] != 1.0)
-                this = this * (1.0 / (double)Math.Sqrt(m[3, 3]));
+                this = this * (1.0 / Math.Sqrt(m[3, 3]));
 
         }
         /// <summary>
@@ -214,14 +214,14 @@ namespace Valnelio.Vector
         /// </summary>
         public void SetValue(SVec3d axis, double radians)
         {
-            quat[3] = (double)Math.Cos(radians / 2.0);
+            quat[3] = Math.Cos(radians / 2.0);
 
-            double scale = (double)Math.Sin(radians / 2.0);
+            double scale = Math.Sin(radians / 2.0);
             SVec3d tmp_axis = axis;
             tmp_axis.Normalize();
-            quat[0] = (double)(tmp_axis[0] * scale);
-            quat[1] = (double)(tmp_axis[1] * scale);
-            quat[2] = (double)(tmp_axis[2] * scale);
+            quat[0] = tmp_axis[0] * scale;
+            quat[1] = tmp_axis[1] * scale;
+            quat[2] = tmp_axis[2] * scale;
         }
         /// <summary>
         /// Builds the shortest rotation taking one direction onto the other.
@@ -232,9 +232,9 @@ namespace Valnelio.Vector
             from.Normalize();
             SVec3d to = new SVec3d(rotateTo);
             to.Normalize();
-            var cos_angle = (double)from.Dot(to);
+            var cos_angle = from.Dot(to);
             var crossProd = from.Cross(to);
-            double length = (double)crossProd.Length;
+            double length = crossProd.Length;
             // For parallel inputs, returns the identity if they point the same way. For opposite
             // inputs, it returns a half turn about any axis perpendicular to the source.
             if (Math.Abs(length - 0.0) < m_tolerance)
@@ -258,8 +258,8 @@ namespace Valnelio.Vector
                 // Uses half-angle identities: sin(a/2) = sqrt((1-cos a)/2) and cos(a/2) =
                 // sqrt((1+cos a)/2). Math.Abs guards against a dot product drifting slightly
                 // beyond ±1.
-                crossProd *= (double)Math.Sqrt(0.5 * Math.Abs(1 - cos_angle));
-                SetValue(crossProd[0], crossProd[1], crossProd[2], (double)Math.Sqrt(0.5 * Math.Abs(1 + cos_angle)));
+                crossProd *= Math.Sqrt(0.5 * Math.Abs(1 - cos_angle));
+                SetValue(crossProd[0], crossProd[1], crossProd[2], Math.Sqrt(0.5 * Math.Abs(1 + cos_angle)));
             }
 
         }
@@ -288,7 +288,7 @@ namespace Valnelio.Vector
         {
             SRotationd from = rot0;
             SRotationd to = rot1;
-            double cosom = (double)from.quat.Dot(to.quat);
+            double cosom = from.quat.Dot(to.quat);
             if (cosom < 0)
             {
                 cosom = -cosom;
@@ -301,12 +301,12 @@ namespace Valnelio.Vector
             // by a vanishing sine. The result is renormalized by the constructor.
             if ((1.0 - cosom) > double.Epsilon)
             {
-                omega = (double)Math.Acos(cosom);
-                sinom = (double)Math.Sin(omega);
+                omega = Math.Acos(cosom);
+                sinom = Math.Sin(omega);
                 if (sinom > double.Epsilon)
                 {
-                    to1 = (double)Math.Sin((1.0 - t) * omega) / sinom;
-                    to0 = (double)Math.Sin(t * omega) / sinom;
+                    to1 = Math.Sin((1.0 - t) * omega) / sinom;
+                    to0 = Math.Sin(t * omega) / sinom;
                 }
             }
             var mixedValue = from.quat * to1 + to.quat * to0;

@@ -81,15 +81,15 @@ namespace Valnelio.Vector
 
 			// b = 2(pos - center)·dir, and c = |pos - center|^2 - r^2. Example: pos (0,0,-5), dir
 			// (0,0,1), center at the origin, r 1 give b -10, c 24, D 4, t 4 and 6.
-			double b = (double)(2 * (pos.Dot(dir) - center.Dot(dir)));
-			double c = (double)(pos[0] * pos[0] + pos[1] * pos[1] + pos[2] * pos[2] + (center[0] * center[0] + center[1] * center[1] + center[2] * center[2]) - 2 * pos.Dot(center) - (double)(radi * radi));
-			double D = (double)(b * b - 4 * c);
+			double b = 2 * (pos.Dot(dir) - center.Dot(dir));
+			double c = pos[0] * pos[0] + pos[1] * pos[1] + pos[2] * pos[2] + (center[0] * center[0] + center[1] * center[1] + center[2] * center[2]) - 2 * pos.Dot(center) - radi * radi;
+			double D = b * b - 4 * c;
 			// D of 0 is a tangent, so enter and exit are the same point. The t values can be
 			// negative, which places the points behind the position.
 			if (D >= 0)
 			{
-				double t1 = (double)((-b + Math.Sqrt(D)) / 2);
-				double t2 = (double)((-b - Math.Sqrt(D)) / 2);
+				double t1 = (-b + Math.Sqrt(D)) / 2;
+				double t2 = (-b - Math.Sqrt(D)) / 2;
 
 				// The smaller t is the entry point.
 				if (t1 > t2)

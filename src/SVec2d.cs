@@ -100,8 +100,8 @@ namespace Valnelio.Vector
 			double length = this.Length;
 			if (length > 0)
 			{
-				this.vec0 = (double)(this.vec0 / length);
-				this.vec1 = (double)(this.vec1 / length);
+				this.vec0 = this.vec0 / length;
+				this.vec1 = this.vec1 / length;
 			}
 			return length;
 		}
@@ -210,7 +210,7 @@ namespace Valnelio.Vector
 		/// <returns>SVec2d</returns>
 		public static SVec2d operator *(SVec2d vector, double scalar)
 		{
-			return new SVec2d((double)(vector.vec0 * scalar), (double)(vector.vec1 * scalar));
+			return new SVec2d(vector.vec0 * scalar, vector.vec1 * scalar);
 		}
 
 		/// <summary>
@@ -222,7 +222,7 @@ namespace Valnelio.Vector
 		public static SVec2d operator /(SVec2d vector, double scalar)
 		{
 			// Dividing by zero gives infinities or NaN, not an exception.
-			return new SVec2d((double)(vector.vec0 / scalar), (double)(vector.vec1 / scalar));
+			return new SVec2d(vector.vec0 / scalar, vector.vec1 / scalar);
 		}
 
 		public static SVec2d operator +(SVec2d vector1, SVec2d vector2)

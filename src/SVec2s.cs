@@ -28,8 +28,8 @@ namespace Valnelio.Vector
             {
                 throw new ArgumentNullException("vector");
             }
-            this.vec0 = (short)vector[0];
-            this.vec1 = (short)vector[1];
+            this.vec0 = vector[0];
+            this.vec1 = vector[1];
 		}
 
 		/// <summary>
@@ -117,8 +117,8 @@ namespace Valnelio.Vector
             {
                 throw new ArgumentNullException("vector");
             }
-            vec0 = (short)vector[0];
-            vec1 = (short)vector[1];
+            vec0 = vector[0];
+            vec1 = vector[1];
 
 		}
 

@@ -134,9 +134,9 @@ namespace Valnelio.Vector
             // Callers should check the return value before relying on unit length.
             if (length > 0.0)
             {
-                this.vec0 = (double)(this.vec0 / length);
-                this.vec1 = (double)(this.vec1 / length);
-                this.vec2 = (double)(this.vec2 / length);
+                this.vec0 = this.vec0 / length;
+                this.vec1 = this.vec1 / length;
+                this.vec2 = this.vec2 / length;
             }
             return length;
         }
@@ -281,7 +281,7 @@ namespace Valnelio.Vector
         /// <returns>The resulting vector.</returns>
         public static SVec3d operator *(SVec3d vector, double scalar)
         {
-            return new SVec3d((double)(vector.vec0 * scalar), (double)(vector.vec1 * scalar), (double)(vector.vec2 * scalar));
+            return new SVec3d(vector.vec0 * scalar, vector.vec1 * scalar, vector.vec2 * scalar);
         }
         /// <summary>
         /// 向量除以标量
@@ -294,7 +294,7 @@ namespace Valnelio.Vector
         {
             // Division by zero is not guarded. It yields infinities or NaN in line with IEEE
             // rules.
-            return new SVec3d((double)(vector.vec0 / scalar), (double)(vector.vec1 / scalar), (double)(vector.vec2 / scalar));
+            return new SVec3d(vector.vec0 / scalar, vector.vec1 / scalar, vector.vec2 / scalar);
         }
         /// <summary>
         /// Adds two vector together.

@@ -55,9 +55,9 @@ namespace Valnelio.Vector
         public SVec3i32 Cross(SVec3i32 vector)
         {
             return new SVec3i32(
-                (int)(vec1 * vector.vec2 - vec2 * vector.vec1),
-                (int)(vec2 * vector.vec0 - vec0 * vector.vec2),
-                (int)(vec0 * vector.vec1 - vec1 * vector.vec0)
+                vec1 * vector.vec2 - vec2 * vector.vec1,
+                vec2 * vector.vec0 - vec0 * vector.vec2,
+                vec0 * vector.vec1 - vec1 * vector.vec0
                 );
         }
 

@@ -31,10 +31,10 @@ namespace Valnelio.Vector
 			{
 				throw new ArgumentNullException("vector");
 			}
-			this.vec0 = (double)vector[0];
-			this.vec1 = (double)vector[1];
-			this.vec2 = (double)vector[2];
-			this.vec3 = (double)vector[3];
+			this.vec0 = vector[0];
+			this.vec1 = vector[1];
+			this.vec2 = vector[2];
+			this.vec3 = vector[3];
 		}
 
 		/// <summary>
@@ -125,10 +125,10 @@ namespace Valnelio.Vector
 			double length = this.Length;
 			if (length > 0.0)
 			{
-				this.vec0 = (double)(this.vec0 / length);
-				this.vec1 = (double)(this.vec1 / length);
-				this.vec2 = (double)(this.vec2 / length);
-				this.vec3 = (double)(this.vec3 / length);
+				this.vec0 = this.vec0 / length;
+				this.vec1 = this.vec1 / length;
+				this.vec2 = this.vec2 / length;
+				this.vec3 = this.vec3 / length;
 			}
 			return length;
 		}
@@ -161,10 +161,10 @@ namespace Valnelio.Vector
 				throw new ArgumentNullException("vector");
 			}
 
-			vec0 = (double)vector[0];
-			vec1 = (double)vector[1];
-			vec2 = (double)vector[2];
-			vec3 = (double)vector[3];
+			vec0 = vector[0];
+			vec1 = vector[1];
+			vec2 = vector[2];
+			vec3 = vector[3];
 		}
 
 		/// <summary>
@@ -329,7 +329,7 @@ namespace Valnelio.Vector
 		/// <returns>Vectors multiplied with factor.</returns>
 		public static SVec4d operator *(SVec4d vector, double scalar)
 		{
-			return new SVec4d((double)(vector.vec0 * scalar), (double)(vector.vec1 * scalar), (double)(vector.vec2 * scalar), (double)(vector.vec3 * scalar));
+			return new SVec4d(vector.vec0 * scalar, vector.vec1 * scalar, vector.vec2 * scalar, vector.vec3 * scalar);
 		}
 
 		/// <summary>
@@ -341,7 +341,7 @@ namespace Valnelio.Vector
 		public static SVec4d operator /(SVec4d vector, double scalar)
 		{
 			// Dividing by zero follows IEEE rules and gives infinities or NaN, not an exception.
-			return new SVec4d((double)(vector.vec0 / scalar), (double)(vector.vec1 / scalar), (double)(vector.vec2 / scalar), (double)(vector.vec3 / scalar));
+			return new SVec4d(vector.vec0 / scalar, vector.vec1 / scalar, vector.vec2 / scalar, vector.vec3 / scalar);
 		}
 
 		/// <summary>
