@@ -45,14 +45,13 @@ namespace Valnelio.Vector
                     if (vals.Length >= 2)
                     {
                         SBox1d box = new SBox1d();
-                        // Field 0 is Min and field 1 is Max, whatever the local names say. This
-                        // matches the order ConvertTo writes.
-                        double valY = 0;
-                        double.TryParse(vals[0].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out valY);
-                        box.Min = valY;
-                        double valX = 0;
-                        double.TryParse(vals[1].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out valX);
-                        box.Max = valX;
+                        // Field 0 is Min and field 1 is Max, the order ConvertTo writes.
+                        double valMin = 0;
+                        double.TryParse(vals[0].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out valMin);
+                        box.Min = valMin;
+                        double valMax = 0;
+                        double.TryParse(vals[1].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out valMax);
+                        box.Max = valMax;
                         return box;
                     }
                 }
@@ -60,7 +59,7 @@ namespace Valnelio.Vector
                 {
                     // Any parse-time exception is turned into an ArgumentException that echoes the
                     // input.
-                    throw new ArgumentException(string.Format(culture, "Can not convert '{0}' type Person", new object[] { value }));
+                    throw new ArgumentException(string.Format(culture, "Can not convert '{0}' type Person", value));
                 }
             }
             // Text with fewer than two fields reaches the base converter.

@@ -246,12 +246,12 @@ namespace Valnelio.Vector
 
         public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value)
         {
-            string text1 = value as string;
-            if (text1 != null)
+            string text = value as string;
+            if (text != null)
             {
                 try
                 {
-                    string[] segments = text1.Split(',');
+                    string[] segments = text.Split(',');
 
                     // IMPORTANT: VisualStudio.NET design-time sometimes calls code
                     // when it really shouldn't, and in this case it calls the TypeConverter
@@ -260,25 +260,25 @@ namespace Valnelio.Vector
                     // dialog (and its widgets) are completely built.
                     if ((segments.Length >= 2))
                     {
-                        SBox1f boudingBox = new SBox1f();
+                        SBox1f box = new SBox1f();
 
-                        // X value.
-                        float n1 = 0f;
-                        float.TryParse(segments[0].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out n1);
+                        // Min value.
+                        float min = 0f;
+                        float.TryParse(segments[0].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out min);
 
-                        // Y value.
-                        float n2 = 0;
-                        float.TryParse(segments[1].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out n2);
+                        // Max value.
+                        float max = 0;
+                        float.TryParse(segments[1].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out max);
 
-                        boudingBox.Min = n1;
-                        boudingBox.Max = n2;
+                        box.Min = min;
+                        box.Max = max;
 
-                        return boudingBox;
+                        return box;
                     }
                 }
                 catch
                 {
-                    throw new ArgumentException(string.Format(culture, "Can not convert '{0}' type Person", (string)value));
+                    throw new ArgumentException(string.Format(culture, "Can not convert '{0}' type Person", value));
                 }
             }
 

@@ -45,20 +45,20 @@ namespace Valnelio.Vector
                     if (vals.Length >= 4)
                     {
                         SBox2d box = new SBox2d();
-                        double valYMax = 0;
-                        // The local names do not match their slots. Field 0 is MinX, 1 is MinY, 2
-                        // is MaxX and 3 is MaxY, which matches the order ConvertTo writes.
-                        double.TryParse(vals[0].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out valYMax);
-                        box.MinX = valYMax;
+                        double valXMin = 0;
+                        // Field 0 is MinX, 1 is MinY, 2 is MaxX and 3 is MaxY, which matches the
+                        // order ConvertTo writes.
+                        double.TryParse(vals[0].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out valXMin);
+                        box.MinX = valXMin;
                         double valXMax = 0;
                         double.TryParse(vals[2].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out valXMax);
                         box.MaxX = valXMax;
                         double valYMin = 0;
                         double.TryParse(vals[1].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out valYMin);
                         box.MinY = valYMin;
-                        double valXMin = 0;
-                        double.TryParse(vals[3].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out valXMin);
-                        box.MaxY = valXMin;
+                        double valYMax = 0;
+                        double.TryParse(vals[3].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out valYMax);
+                        box.MaxY = valYMax;
                         return box;
                     }
                 }
@@ -66,7 +66,7 @@ namespace Valnelio.Vector
                 {
                     // Any exception in parsing becomes an ArgumentException that echoes the input
                     // text.
-                    throw new ArgumentException(string.Format(culture, "Can not convert '{0}' type Person", new object[] { value }));
+                    throw new ArgumentException(string.Format(culture, "Can not convert '{0}' type Person", value));
                 }
             }
             return base.ConvertFrom(context, culture, value);

@@ -30,29 +30,29 @@ namespace Valnelio.Vector
 				try
 				{
 					// 解析文字串	
-					string[] strArray1 = vString.Split(',');
+					string[] segments = vString.Split(',');
 					// With fewer than four parts the text goes to the base converter. Extra parts
 					// are ignored.
-					if (strArray1.Length >= 4)
+					if (segments.Length >= 4)
 					{
 						SBox2f box = new SBox2f();
 						float floatValue;
 
 						// A field that fails to parse leaves the component at 0.
 						floatValue = 0f;
-						float.TryParse(strArray1[0].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out floatValue);
+						float.TryParse(segments[0].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out floatValue);
 						box.MinX = floatValue;
 
 						floatValue = 0f;
-						float.TryParse(strArray1[1].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out floatValue);
+						float.TryParse(segments[1].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out floatValue);
 						box.MinY = floatValue;
 
 						floatValue = 0f;
-						float.TryParse(strArray1[2].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out floatValue);
+						float.TryParse(segments[2].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out floatValue);
 						box.MaxX = floatValue;
 
 						floatValue = 0f;
-						float.TryParse(strArray1[3].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out floatValue);
+						float.TryParse(segments[3].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out floatValue);
 						box.MaxY = floatValue;
 
 						return box;
@@ -61,7 +61,7 @@ namespace Valnelio.Vector
 				catch
 				{
 					// Any exception in parsing is reported as an ArgumentException.
-					throw new ArgumentException(string.Format(culture, "Can not convert '{0}' type Person", new object[] { (string)value }));
+					throw new ArgumentException(string.Format(culture, "Can not convert '{0}' type Person", value));
 				}
 			}
 			return base.ConvertFrom(context, culture, value);

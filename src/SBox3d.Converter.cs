@@ -31,36 +31,33 @@ namespace Valnelio.Vector
 					// the base converter.
 					if (vs.Length >= 6)
 					{
-						SBox3d p = new SBox3d();
+						SBox3d box = new SBox3d();
 						double minx = 0;
 						// A part that fails to parse leaves 0 for that bound instead of raising an
 						// error.
 						double.TryParse(vs[0].Trim(),NumberStyles.Float,CultureInfo.InvariantCulture,out minx);
-						p.MinX = minx;
+						box.MinX = minx;
 						double miny = 0;
 						double.TryParse(vs[1].Trim(),NumberStyles.Float,CultureInfo.InvariantCulture,out miny);
-						p.MinY = miny;
+						box.MinY = miny;
 						double minz = 0;
 						double.TryParse(vs[2].Trim(),NumberStyles.Float,CultureInfo.InvariantCulture,out minz);
-						p.MinZ = minz;
+						box.MinZ = minz;
 						double maxx = 0;
 						double.TryParse(vs[3].Trim(),NumberStyles.Float,CultureInfo.InvariantCulture,out maxx);
-						p.MaxX = maxx;
+						box.MaxX = maxx;
 						double maxy = 0;
 						double.TryParse(vs[4].Trim(),NumberStyles.Float,CultureInfo.InvariantCulture,out maxy);
-						p.MaxY = maxy;
+						box.MaxY = maxy;
 						double maxz = 0;
 						double.TryParse(vs[5].Trim(),NumberStyles.Float,CultureInfo.InvariantCulture,out maxz);
-						p.MaxZ = maxz;
-						return p;
+						box.MaxZ = maxz;
+						return box;
 					}
 				}
 				catch
 				{
-					throw new ArgumentException(string.Format(culture, "Can not convert '{0}' type Person", new object[]
-                    {
-                        v
-                    }));
+					throw new ArgumentException(string.Format(culture, "Can not convert '{0}' type Person", v));
 				}
 			}
 			return base.ConvertFrom(context, culture, value);

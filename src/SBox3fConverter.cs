@@ -46,28 +46,28 @@ namespace Valnelio.Vector
                     if (vals.Length >= 6)
                     {
                         SBox3f box = new SBox3f();
-                        float valYMax = 0;
+                        float valXMin = 0;
                         // The result of TryParse is ignored. A field that does not parse leaves 0
                         // in its slot and no error is raised.
-                        float.TryParse(vals[0].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out valYMax);
+                        float.TryParse(vals[0].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out valXMin);
                         float valYMin = 0;
                         float.TryParse(vals[1].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out valYMin);
-                        float valZMax = 0;
-                        float.TryParse(vals[2].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out valZMax);
                         float valZMin = 0;
-                        float.TryParse(vals[3].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out valZMin);
+                        float.TryParse(vals[2].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out valZMin);
                         float valXMax = 0;
-                        float.TryParse(vals[4].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out valXMax);
-                        float valXMin = 0;
-                        float.TryParse(vals[5].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out valXMin);
-                        // Despite the local names, fields 0 to 5 go to MinX, MinY, MinZ, MaxX,
-                        // MaxY, MaxZ in that order, so text from ConvertTo round-trips.
-                        box.MinX = valYMax;
+                        float.TryParse(vals[3].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out valXMax);
+                        float valYMax = 0;
+                        float.TryParse(vals[4].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out valYMax);
+                        float valZMax = 0;
+                        float.TryParse(vals[5].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out valZMax);
+                        // Fields 0 to 5 go to MinX, MinY, MinZ, MaxX, MaxY, MaxZ in that order, so
+                        // text from ConvertTo round-trips.
+                        box.MinX = valXMin;
                         box.MinY = valYMin;
-                        box.MinZ = valZMax;
-                        box.MaxX = valZMin;
-                        box.MaxY = valXMax;
-                        box.MaxZ = valXMin;
+                        box.MinZ = valZMin;
+                        box.MaxX = valXMax;
+                        box.MaxY = valYMax;
+                        box.MaxZ = valZMax;
                         return box;
                     }
                 }
@@ -75,7 +75,7 @@ namespace Valnelio.Vector
                 {
                     // Any exception in the parsing block is replaced by an ArgumentException that
                     // echoes the input text.
-                    throw new ArgumentException(string.Format(culture, "Can not convert '{0}' type Person", new object[] { value }));
+                    throw new ArgumentException(string.Format(culture, "Can not convert '{0}' type Person", value));
                 }
             }
             // Text with fewer than six fields, and any non-string value, fall through to the base

@@ -29,50 +29,49 @@ namespace Valnelio.Vector
 				try
 				{
 					// 解析文字串	
-					string[] strArray1 = vString.Split(',');
+					string[] segments = vString.Split(',');
 					// With fewer than six parts the text goes to the base converter. Parts past
 					// the sixth are ignored.
-					if (strArray1.Length >= 6)
+					if (segments.Length >= 6)
 					{
 						SVec3d position = new SVec3d();
-						SVec3d direction = new SVec3d();
+						SVec3d point = new SVec3d();
 						double doubleValue;
 
 						// A failed TryParse leaves the component at 0.
 						doubleValue = 0;
-						double.TryParse(strArray1[0].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out doubleValue);
+						double.TryParse(segments[0].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out doubleValue);
 						position.X = doubleValue;
 
 						doubleValue = 0;
-						double.TryParse(strArray1[1].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out doubleValue);
+						double.TryParse(segments[1].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out doubleValue);
 						position.Y = doubleValue;
 
 						doubleValue = 0;
-						double.TryParse(strArray1[2].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out doubleValue);
+						double.TryParse(segments[2].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out doubleValue);
 						position.Z = doubleValue;
 
 						doubleValue = 0;
-						double.TryParse(strArray1[3].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out doubleValue);
-						direction.X = doubleValue;
+						double.TryParse(segments[3].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out doubleValue);
+						point.X = doubleValue;
 
 						doubleValue = 0;
-						double.TryParse(strArray1[4].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out doubleValue);
-						direction.Y = doubleValue;
+						double.TryParse(segments[4].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out doubleValue);
+						point.Y = doubleValue;
 
 						doubleValue = 0;
-						double.TryParse(strArray1[5].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out doubleValue);
-						direction.Z = doubleValue;
+						double.TryParse(segments[5].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out doubleValue);
+						point.Z = doubleValue;
 
-						// The last three parts are taken as the direction.
-						SLineD l = new SLineD(position, direction);
-						return l;
+						// The last three parts are a second point on the line.
+						return new SLineD(position, point);
 					}
 				}
 				catch
 				{
 					// Any exception from the parse or the constructor comes back as an
 					// ArgumentException.
-					throw new ArgumentException(string.Format(culture, "Can not convert '{0}' type Person", new object[] { (string)value }));
+					throw new ArgumentException(string.Format(culture, "Can not convert '{0}' type Person", value));
 				}
 			}
 			return base.ConvertFrom(context, culture, value);

@@ -125,7 +125,7 @@ namespace Valnelio.Vector
                     if (ret.Length >= 6)
                     {
                         var pos = new SVec3f();
-                        var dir = new SVec3f();
+                        var point = new SVec3f();
                         float x0 = 0;
                         float.TryParse(ret[0].Trim(), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out x0);
                         float y0 = 0;
@@ -141,10 +141,10 @@ namespace Valnelio.Vector
                         pos.X = x0;
                         pos.Y = y0;
                         pos.Z = z0;
-                        dir.X = x1;
-                        dir.Y = y1;
-                        dir.Z = z1;
-                        return new SLineF(pos, dir);
+                        point.X = x1;
+                        point.Y = y1;
+                        point.Z = z1;
+                        return new SLineF(pos, point);
                     }
                 }
                 catch

@@ -29,10 +29,10 @@ namespace Valnelio.Vector
 				try
 				{
 					// 解析文字串	
-					string[] strArray1 = strValue.Split(',');
+					string[] segments = strValue.Split(',');
 					// With fewer than four parts the text goes to the base converter. Extra parts
 					// are ignored.
-					if (strArray1.Length >= 4)
+					if (segments.Length >= 4)
 					{
 						SVec3d center = new SVec3d();
 						double radius = 0;
@@ -40,29 +40,28 @@ namespace Valnelio.Vector
 
 						// A field that fails to parse leaves the value at 0.
 						doubleValue = 0;
-						double.TryParse(strArray1[0].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out doubleValue);
+						double.TryParse(segments[0].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out doubleValue);
 						center.X = doubleValue;
 
 						doubleValue = 0;
-						double.TryParse(strArray1[1].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out doubleValue);
+						double.TryParse(segments[1].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out doubleValue);
 						center.Y = doubleValue;
 
 						doubleValue = 0;
-						double.TryParse(strArray1[2].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out doubleValue);
+						double.TryParse(segments[2].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out doubleValue);
 						center.Z = doubleValue;
 
 						// A failed parse sets the radius to 0.
-						double.TryParse(strArray1[3].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out radius);
+						double.TryParse(segments[3].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out radius);
 
-						SSphereD l = new SSphereD(center, radius);
-						return l;
+						return new SSphereD(center, radius);
 					}
 				}
 				catch
 				{
 					// Exceptions, including the constructor's radius check, surface as an
 					// ArgumentException.
-					throw new ArgumentException(string.Format(culture, "Can not convert '{0}' type Person", new object[] { (string)value }));
+					throw new ArgumentException(string.Format(culture, "Can not convert '{0}' type Person", value));
 				}
 			}
 			return base.ConvertFrom(context, culture, value);
@@ -72,14 +71,14 @@ namespace Valnelio.Vector
 		{
 			if (destinationType == typeof(string) && value != null && value is SSphereD)
 			{
-				SSphereD l = (SSphereD)value;
+				SSphereD sphere = (SSphereD)value;
 
-				SVec3d v1 = l.Center;
-				double v2 = l.Radius;
+				SVec3d center = sphere.Center;
+				double radius = sphere.Radius;
 
 				// The output uses ", " separators and the invariant culture.
 				return string.Format(CultureInfo.InvariantCulture, "{0}, {1}, {2}, {3}",
-				v1.X, v1.Y, v1.Z, v2);
+				center.X, center.Y, center.Z, radius);
 
 			}
 			return base.ConvertTo(context, culture, value, destinationType);

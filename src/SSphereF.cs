@@ -117,12 +117,12 @@ namespace Valnelio.Vector
 
         public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value)
         {
-            string text1 = value as string;
-            if (text1 != null)
+            string text = value as string;
+            if (text != null)
             {
                 try
                 {
-                    string[] segments = text1.Split(',');
+                    string[] segments = text.Split(',');
 
                     // IMPORTANT: VisualStudio.NET design-time sometimes calls code
                     // when it really shouldn't, and in this case it calls the TypeConverter
@@ -154,13 +154,12 @@ namespace Valnelio.Vector
                         center.Z = n3;
                         radius = n4;
 
-                        SSphereF d = new SSphereF(center, radius);
-                        return d;
+                        return new SSphereF(center, radius);
                     }
                 }
                 catch
                 {
-                    throw new ArgumentException(string.Format(culture, "Can not convert '{0}' type Person", (string)value));
+                    throw new ArgumentException(string.Format(culture, "Can not convert '{0}' type Person", value));
                 }
             }
 

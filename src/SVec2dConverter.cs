@@ -27,29 +27,29 @@ namespace Valnelio.Vector
 				try
 				{
 					// 解析文字串	
-					string[] strArray1 = vString.Split(',');
+					string[] segments = vString.Split(',');
 					// With fewer than two parts the text goes to the base converter. Extra parts
 					// are ignored.
-					if (strArray1.Length >= 2)
+					if (segments.Length >= 2)
 					{
 						SVec2d vec = new SVec2d();
-						double doubelValue;
+						double doubleValue;
 
 						// A field that fails to parse leaves the component at 0.
-						doubelValue = 0;
-						double.TryParse(strArray1[0].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out doubelValue);
-						vec.X = doubelValue;
+						doubleValue = 0;
+						double.TryParse(segments[0].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out doubleValue);
+						vec.X = doubleValue;
 
-						doubelValue = 0;
-						double.TryParse(strArray1[1].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out doubelValue);
-						vec.Y = doubelValue;
+						doubleValue = 0;
+						double.TryParse(segments[1].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out doubleValue);
+						vec.Y = doubleValue;
 
 						return vec;
 					}
 				}
 				catch
 				{
-					throw new ArgumentException(string.Format(culture, "Can not convert '{0}' type Person", new object[] { (string)value }));
+					throw new ArgumentException(string.Format(culture, "Can not convert '{0}' type Person", value));
 				}
 			}
 			return base.ConvertFrom(context, culture, value);

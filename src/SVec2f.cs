@@ -363,12 +363,12 @@ namespace Valnelio.Vector
 
         public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value)
         {
-            string text1 = value as string;
-            if (text1 != null)
+            string text = value as string;
+            if (text != null)
             {
                 try
                 {
-                    string[] segments = text1.Split(',');
+                    string[] segments = text.Split(',');
 
                     // IMPORTANT: VisualStudio.NET design-time sometimes calls code
                     // when it really shouldn't, and in this case it calls the TypeConverter
@@ -396,7 +396,7 @@ namespace Valnelio.Vector
                 }
                 catch
                 {
-                    throw new ArgumentException(string.Format(culture, "Can not convert '{0}' type Person", (string)value));
+                    throw new ArgumentException(string.Format(culture, "Can not convert '{0}' type Person", value));
                 }
             }
 

@@ -29,7 +29,7 @@ namespace Valnelio.Vector {
                     }
                 }
                 catch {
-                    throw new ArgumentException(string.Format(culture, "Can not convert '{0}' type Person", (string)value));
+                    throw new ArgumentException(string.Format(culture, "Can not convert '{0}' type Person", value));
                 }
             }
             return base.ConvertFrom(context, culture, value);

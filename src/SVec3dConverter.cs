@@ -60,7 +60,7 @@ namespace Valnelio.Vector
                 {
                     // Any exception in the parse block becomes an ArgumentException that echoes
                     // the input.
-                    throw new ArgumentException(string.Format(culture, "Can not convert '{0}' type Person", new object[] { value }));
+                    throw new ArgumentException(string.Format(culture, "Can not convert '{0}' type Person", value));
                 }
             }
             // Text with fewer than three fields, or a non-string value, is handed to the base

@@ -51,10 +51,7 @@ namespace Valnelio.Vector
 				}
 				catch
 				{
-					throw new ArgumentException(string.Format(culture, "Can not convert '{0}' type Person", new object[]
-                    {
-                        v
-                    }));
+					throw new ArgumentException(string.Format(culture, "Can not convert '{0}' type Person", v));
 				}
 			}
 			return base.ConvertFrom(context, culture, value);

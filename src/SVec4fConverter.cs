@@ -28,29 +28,29 @@ namespace Valnelio.Vector
 				try
 				{
 					// 解析文字串	
-					string[] strArray1 = vString.Split(',');
+					string[] segments = vString.Split(',');
 					// With fewer than four parts the text goes to the base converter. Extra parts
 					// are ignored.
-					if (strArray1.Length >= 4)
+					if (segments.Length >= 4)
 					{
 						SVec4f vec = new SVec4f();
 						float floatValue;
 
 						// A field that fails to parse sets the component to 0.
 						floatValue = 0f;
-						float.TryParse(strArray1[0].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out floatValue);
+						float.TryParse(segments[0].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out floatValue);
 						vec.X = floatValue;
 
 						floatValue = 0f;
-						float.TryParse(strArray1[1].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out floatValue);
+						float.TryParse(segments[1].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out floatValue);
 						vec.Y = floatValue;
 
 						floatValue = 0f;
-						float.TryParse(strArray1[2].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out floatValue);
+						float.TryParse(segments[2].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out floatValue);
 						vec.Z = floatValue;
 
 						floatValue = 0f;
-						float.TryParse(strArray1[3].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out floatValue);
+						float.TryParse(segments[3].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out floatValue);
 						vec.W = floatValue;
 
 						return vec;
@@ -59,7 +59,7 @@ namespace Valnelio.Vector
 				catch
 				{
 					// Parse exceptions are rethrown as an ArgumentException.
-					throw new ArgumentException(string.Format(culture, "Can not convert '{0}' type Person", new object[] { (string)value }));
+					throw new ArgumentException(string.Format(culture, "Can not convert '{0}' type Person", value));
 				}
 			}
 			return base.ConvertFrom(context, culture, value);
