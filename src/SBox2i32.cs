@@ -165,12 +165,12 @@ namespace Valnelio.Vector
             // (5,5,10,10).
             if (Intersect(box))
             {
-                double minx = Math.Max(MinX, box.MinX);
-                double miny = Math.Max(MinY, box.MinY);
-                double maxx = Math.Min(MaxX, box.MaxX);
-                double maxy = Math.Min(MaxY, box.MaxY);
-                intersectBox.Min = new SVec2i32((int)minx, (int)miny);
-                intersectBox.Max = new SVec2i32((int)maxx, (int)maxy);
+                int minx = Math.Max(MinX, box.MinX);
+                int miny = Math.Max(MinY, box.MinY);
+                int maxx = Math.Min(MaxX, box.MaxX);
+                int maxy = Math.Min(MaxY, box.MaxY);
+                intersectBox.Min = new SVec2i32(minx, miny);
+                intersectBox.Max = new SVec2i32(maxx, maxy);
                 return true;
             }
             return false;

@@ -14,8 +14,8 @@ namespace Valnelio.Vector
 
         public bool Intersect(SLineD l, ref SVec3d intersection)
         {
-            SVec3d enter = new SVec3d();
-            return Intersect(l, ref intersection, ref enter);
+            SVec3d exit = new SVec3d();
+            return Intersect(l, ref intersection, ref exit);
         }
 
         /// <summary>

@@ -33,8 +33,8 @@ namespace Valnelio.Vector
         /// </summary>
         public bool Intersect(SLineF l, ref SVec3f intersection)
         {
-            SVec3f enter = new SVec3f();
-            return Intersect(l, ref intersection, ref enter);
+            SVec3f exit = new SVec3f();
+            return Intersect(l, ref intersection, ref exit);
         }
 
         public bool Intersect(SLineF l, ref SVec3f enter, ref SVec3f exit)
@@ -49,8 +49,8 @@ namespace Valnelio.Vector
             {
                 // Distance from the line to the axis; when it is within the radius the line runs
                 // inside the cylinder its whole length.
-                SVec3f intersection = _Axis.GetClosestPoint(l.Position) - l.Position;
-                if (intersection.Length > _Radius)
+                SVec3f toAxis = _Axis.GetClosestPoint(l.Position) - l.Position;
+                if (toAxis.Length > _Radius)
                     return false;
 
                 // Line is parallel to cylinder axis.

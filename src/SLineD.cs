@@ -170,8 +170,8 @@ namespace Valnelio.Vector
         /// <returns>distnace of the nearest point</returns>
         public double MinDistance(SVec3d point)
         {
-            SVec3d closetPoint = this.GetClosestPoint(point);
-            return (closetPoint - point).Length;
+            SVec3d closestPoint = this.GetClosestPoint(point);
+            return (closestPoint - point).Length;
         }
         #endregion
 

@@ -52,8 +52,8 @@ namespace Valnelio.Vector
             // Divides by the direction length rather than its square. This matches a true
             // projection only while the direction is unit length, which the constructor ensures.
             float d = (float)(point - pos).Dot(dir);
-            float invSqrLen = (float)dir.Length;
-            return pos + (dir * (d / invSqrLen));
+            float dirLength = (float)dir.Length;
+            return pos + (dir * (d / dirLength));
         }
         public double MinDistance(SVec3f point)
         {

@@ -57,10 +57,10 @@ namespace Valnelio.Vector
 		/// <returns></returns>
 		public bool Intersect(SLineD l, ref SVec3d intersection)
 		{
-			SVec3d enter = new SVec3d();
+			SVec3d exit = new SVec3d();
 			// Only the entry point goes to the caller. The exit point is written to a local and
 			// discarded.
-			return Intersect(l, ref intersection, ref enter);
+			return Intersect(l, ref intersection, ref exit);
 		}
 		/// <summary>
 		/// Intersects the specified l.
@@ -77,12 +77,12 @@ namespace Valnelio.Vector
 			// along the line. A zero direction stays zero.
 			dir.Normalize();
 			SVec3d center = Center;
-			double radi = Radius;
+			double radius = Radius;
 
 			// b = 2(pos - center)·dir, and c = |pos - center|^2 - r^2. Example: pos (0,0,-5), dir
 			// (0,0,1), center at the origin, r 1 give b -10, c 24, D 4, t 4 and 6.
 			double b = 2 * (pos.Dot(dir) - center.Dot(dir));
-			double c = pos[0] * pos[0] + pos[1] * pos[1] + pos[2] * pos[2] + (center[0] * center[0] + center[1] * center[1] + center[2] * center[2]) - 2 * pos.Dot(center) - radi * radi;
+			double c = pos[0] * pos[0] + pos[1] * pos[1] + pos[2] * pos[2] + (center[0] * center[0] + center[1] * center[1] + center[2] * center[2]) - 2 * pos.Dot(center) - radius * radius;
 			double D = b * b - 4 * c;
 			// D of 0 is a tangent, so enter and exit are the same point. The t values can be
 			// negative, which places the points behind the position.

@@ -45,8 +45,8 @@ namespace Valnelio.Vector
 
         public bool Intersect(SLineF l, ref SVec3f intersection)
         {
-            SVec3f temp2 = new SVec3f();
-            return Intersect(l, ref intersection, ref temp2);
+            SVec3f exit = new SVec3f();
+            return Intersect(l, ref intersection, ref exit);
         }
 
         public bool Intersect(SLineF l, ref SVec3f enter, ref SVec3f exit)
@@ -57,18 +57,18 @@ namespace Valnelio.Vector
             // With a unit direction the quadratic's leading coefficient is 1, which the
             // discriminant b*b - 4c and the /2 below rely on.
             lineDir.Normalize();
-            SVec3f csterthePos = Center;
+            SVec3f center = Center;
             float radius = Radius;
 
-            float b = (float)(2.0 * ((linePos.Dot(lineDir)) - (csterthePos.Dot(lineDir))));
+            float b = (float)(2.0 * ((linePos.Dot(lineDir)) - (center.Dot(lineDir))));
             // c is |P - C|^2 - r^2 written out in full; e.g. P=(0,0,0), C=(3,0,0), r=1 gives c=8.
             float c = (float)((linePos[0] * linePos[0]) +
                 (linePos[1] * linePos[1]) +
                 (linePos[2] * linePos[2]) +
-                ((csterthePos[0] * csterthePos[0]) +
-                (csterthePos[1] * csterthePos[1]) +
-                (csterthePos[2] * csterthePos[2])) -
-                (2.0 * linePos.Dot(csterthePos)) -
+                ((center[0] * center[0]) +
+                (center[1] * center[1]) +
+                (center[2] * center[2])) -
+                (2.0 * linePos.Dot(center)) -
                 (radius * radius));
 
             // A negative discriminant means the line misses the sphere; zero means it touches it

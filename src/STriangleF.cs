@@ -787,7 +787,7 @@ namespace Valnelio.Vector
         }
 
         /// <summary>
-        /// ly藕fY以よのeネの距離を返す。
+        /// Returns the distance between the segment p1-p2 and this triangle.
         /// </summary>
         public float GetDistance(SVec3f p1, SVec3f p2)
         {
