@@ -37,8 +37,7 @@ namespace Valnelio.Vector {
         public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, Type destinationType) {
             if (destinationType == typeof(string) && value != null && value is SVec2i32) {
                 SVec2i32 v = (SVec2i32)value;
-                // The output is "X,Y", the same format ConvertFrom splits on. Round-tripping works
-                // only for non-negative values.
+                // The output is "X,Y", the same format ConvertFrom splits on.
                 return v.X.ToString(culture) + "," + v.Y.ToString(culture);
             }
             return base.ConvertTo(context, culture, value, destinationType);
