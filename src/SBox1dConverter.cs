@@ -39,7 +39,7 @@ namespace Valnelio.Vector
             {
                 try
                 {
-                    string[] vals = (value as string).Split(new char[] { ',' });
+                    string[] vals = s.Split(new char[] { ',' });
                     // Expects "min,max". Extra fields are ignored, and a field that does not parse
                     // becomes 0.
                     if (vals.Length >= 2)

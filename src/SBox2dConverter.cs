@@ -39,7 +39,7 @@ namespace Valnelio.Vector
             {
                 try
                 {
-                    string[] vals = (value as string).Split(new char[] { ',' });
+                    string[] vals = s.Split(new char[] { ',' });
                     // Expects "MinX,MinY,MaxX,MaxY". Fields that do not parse become 0, and fields
                     // past the fourth are ignored.
                     if (vals.Length >= 4)

@@ -42,7 +42,7 @@ namespace Valnelio.Vector
                     // Expects six comma-separated numbers in the order
                     // MinX,MinY,MinZ,MaxX,MaxY,MaxZ, which is the order ConvertTo writes. Fields
                     // past the sixth are ignored.
-                    string[] vals = (value as string).Split(new char[] { ',' });
+                    string[] vals = s.Split(new char[] { ',' });
                     if (vals.Length >= 6)
                     {
                         SBox3f box = new SBox3f();

@@ -40,7 +40,7 @@ namespace Valnelio.Vector
                 {
                     // Needs at least three comma-separated fields. Extras are ignored, and a field
                     // that does not parse becomes 0 because TryParse's result is discarded.
-                    string[] vals = (value as string).Split(new char[] { ',' });
+                    string[] vals = s.Split(new char[] { ',' });
                     if (vals.Length >= 3)
                     {
                         SVec3d vector = new SVec3d();
